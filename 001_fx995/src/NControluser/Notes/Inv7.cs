@@ -1,0 +1,40 @@
+using NGraphics;
+using NControl.Abstractions;
+
+namespace fx995.NControls.Notes
+{
+	public class Inv7 : AbstractNote
+	{
+		protected override Text GetName (Rect rect)
+		{
+			var size = GetFontSizeNormal (rect);
+			var size2 = GetFontSizeSuper (rect);
+
+			var name = new Text(rect, TextAlignment.Center, TextVerticalAlignment.Top);
+			name.Spans.Add(new TextSpan("N") {
+				Font = new Font("sans-serif", size)
+			});
+			name.Spans.Add(new TextSpan("A") {
+				Font = new Font("sans-serif", size2)
+			});
+
+			return name;
+		}
+
+		protected override Text GetUnit (Rect rect)
+		{
+			var size = GetFontSizeNormal (rect);
+			var size2 = GetFontSizeSuper (rect);
+
+			var unit = new Text (rect, TextAlignment.Center, TextVerticalAlignment.Top);
+			unit.Spans.Add(new TextSpan("mol") {
+				Font = new Font("sans-serif", size)
+			});
+			unit.Spans.Add(new TextSpan("-1") {
+				Font = new Font("sans-serif", size2, Typefaces.Regular, FontAttribute.Superscript)
+			});
+
+			return unit;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace fx995.Views
+{
+	public partial class SettingPage : ContentPage
+	{
+		public SettingPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace fx995.Common
+{
+    public interface IAssemblyService
+    {
+        string GetPackageName();
+        string GetVersionName();
+    }
+}

@@ -1,0 +1,7 @@
+namespace fx995.Common
+{
+    public interface IToast
+    {
+        void Show(string message);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Core.Enums
+{
+    public enum Angles
+    {
+        Degree,
+        Radian,
+        Grade
+    }
+}

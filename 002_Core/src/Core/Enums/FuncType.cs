@@ -1,0 +1,30 @@
+namespace Core.Enums
+{
+    public enum Functions
+    {
+        Sin,
+        Cos,
+        Tan,
+        Asin,
+        Acos,
+        Atan,
+        Sinh,
+        Cosh,
+        Tanh,
+        Asinh,
+        Acosh,
+        Atanh,
+        Xpower2,
+        Reciprocal,
+        SquareRoot,
+        CubeRoot,
+        Log10,
+        Log,
+        EPowerX,
+        Factorial,
+        SignChange,
+        To60,
+        To10,
+        Negative,
+    }
+}
