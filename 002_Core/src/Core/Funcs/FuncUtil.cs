@@ -1,4 +1,3 @@
-using Core.Calcs;
 using Core.Converters;
 using Core.Enums;
 using Core.Numbers;

@@ -516,13 +516,14 @@ namespace Core
         {
             var isEnoughOperation = false
                 || (Keys.Add <= key && key <= Keys.Divide)
-                || (Keys.Xor <= key && key <= Keys.Or)
+                || (Keys.And <= key && key <= Keys.Xor)
                 || key == Keys.Equal
                 || key == Keys.Percent
                 || key == Keys.PercentAdd
                 || key == Keys.PercentSubtract
                 || (Keys.HourMinuteSecond == key)
-                || (Keys.XPowerY <= key && key <= Keys.Polar2Rectanguler)
+                || (Keys.Rectanguler2Polar <= key && key <= Keys.XPowerReciprocalY)
+                || key == Keys.Permutation || key == Keys.Combination
                 ;
 
             if (!isEnoughOperation) return false;
