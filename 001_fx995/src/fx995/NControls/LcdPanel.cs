@@ -6,9 +6,6 @@ using fx995.Models;
 using fx995.Utils;
 using Core;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
-using Xamarin.Forms.Internals;
 using System.Threading.Tasks;
 using System.Linq;
 

@@ -230,7 +230,7 @@ namespace Core.Numbers
 
             int left = splits[0].Length - (splits[0].Contains("-") ? 1 : 0);
             int xx = splits[1].Length;
-            int right = Regex.Replace(splits[1], @"^0*", "").Length;
+            int right = splits[0].TrimStart('-') == "0" ? Regex.Replace(splits[1], @"^0*", "").Length : xx;
             int diff = xx - right;
 
             if (left + right <= 10)     // 10桁直下の場合

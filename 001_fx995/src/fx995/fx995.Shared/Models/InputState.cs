@@ -192,9 +192,9 @@ namespace fx995.Models
 
         {
 
-            LogicalKey = Keys.Null;
+            LogicalKey = Keys.None;
 
-            OptionKey = Keys.Null;
+            OptionKey = Keys.None;
 
 
 
@@ -226,7 +226,7 @@ namespace fx995.Models
 
                 Clear();
 
-                LogicalKey = Core.Enums.Keys.Clear;
+                LogicalKey = Core.Enums.Keys.C;
 
                 return true;
 
@@ -240,7 +240,7 @@ namespace fx995.Models
 
                 AllClear();
 
-                LogicalKey = Core.Enums.Keys.AllClear;
+                LogicalKey = Core.Enums.Keys.Ac;
 
                 return true;
 
@@ -296,7 +296,7 @@ namespace fx995.Models
 
 
 
-            if (keyId == Buttons.Hyperbolic && CalcState.BaseNumber == ModeBaseNumbers.Dec)
+            if (keyId == Buttons.Hyperbolic && CalcState.BaseNumber == ModeBaseNumbers.Decimal)
 
             {
 
@@ -408,7 +408,7 @@ namespace fx995.Models
 
                     InSd = true;
 
-                    LogicalKey = Core.Enums.Keys.Statistic;
+                    LogicalKey = Core.Enums.Keys.ModeSD;
 
                     break;
 
@@ -418,7 +418,7 @@ namespace fx995.Models
 
                     this.SetDecimal();
 
-                    LogicalKey = Core.Enums.Keys.BaseDec;
+                    LogicalKey = Core.Enums.Keys.ModeDecimal;
 
                     break;
 
@@ -428,7 +428,7 @@ namespace fx995.Models
 
                     this.SetBinary();
 
-                    LogicalKey = Core.Enums.Keys.BaseBin;
+                    LogicalKey = Core.Enums.Keys.ModeBinary;
 
                     break;
 
@@ -438,7 +438,7 @@ namespace fx995.Models
 
                     this.SetOctal();
 
-                    LogicalKey = Core.Enums.Keys.BaseOct;
+                    LogicalKey = Core.Enums.Keys.ModeOctal;
 
                     break;
 
@@ -448,7 +448,7 @@ namespace fx995.Models
 
                     this.SetHexaDecimal();
 
-                    LogicalKey = Core.Enums.Keys.BaseHex;
+                    LogicalKey = Core.Enums.Keys.ModeHexa;
 
                     break;
 
@@ -458,7 +458,7 @@ namespace fx995.Models
 
                     this.SetDegree();
 
-                    LogicalKey = Core.Enums.Keys.Degree;
+                    LogicalKey = Core.Enums.Keys.ModeDegree;
 
                     break;
 
@@ -468,7 +468,7 @@ namespace fx995.Models
 
                     this.SetRadian();
 
-                    LogicalKey = Core.Enums.Keys.Radian;
+                    LogicalKey = Core.Enums.Keys.ModeRadian;
 
                     break;
 
@@ -478,7 +478,7 @@ namespace fx995.Models
 
                     this.SetGrade();
 
-                    LogicalKey = Core.Enums.Keys.Grade;
+                    LogicalKey = Core.Enums.Keys.ModeGrade;
 
                     break;
 
@@ -488,7 +488,7 @@ namespace fx995.Models
 
                     this.SetNormal();
 
-                    LogicalKey = Core.Enums.Keys.Normal;
+                    LogicalKey = Core.Enums.Keys.ModeReset;
 
                     break;
 
@@ -514,7 +514,7 @@ namespace fx995.Models
 
             {
 
-                LogicalKey = Core.Enums.Keys.Fix;
+                LogicalKey = Core.Enums.Keys.ModeFix;
 
                 OptionKey = option;
 
@@ -540,7 +540,7 @@ namespace fx995.Models
 
             {
 
-                LogicalKey = Core.Enums.Keys.Sci;
+                LogicalKey = Core.Enums.Keys.ModeSci;
 
                 OptionKey = option;
 

@@ -63,7 +63,7 @@ namespace fx995.Models
 
             this.IsAfterHyperbolic = false;
 
-            this.SdModeKind = Core.Enums.SdMode.Both;
+            this.SdModeKind = Core.Enums.SdMode.Any;
 
             this.IsAfterPercent = false;
 

@@ -112,9 +112,9 @@ namespace fx995.Models
 
                 ret.Add(Core.Enums.Keys.Num9);
 
-                ret.Add(Core.Enums.Keys.Hex);
+                ret.UnionWith(new[] { Core.Enums.Keys.NumA, Core.Enums.Keys.NumB, Core.Enums.Keys.NumC, Core.Enums.Keys.NumD, Core.Enums.Keys.NumE, Core.Enums.Keys.NumF });
 
-                ret.Add(Core.Enums.Keys.Chs);
+                ret.Add(Core.Enums.Keys.SignChange);
 
                 return ret;
 
@@ -194,7 +194,7 @@ namespace fx995.Models
 
             {
 
-                if (_st.LogicalKey != Core.Enums.Keys.Null)
+                if (_st.LogicalKey != Core.Enums.Keys.None)
 
                 {
 
@@ -208,7 +208,7 @@ namespace fx995.Models
 
                 {
 
-                    return Core.Enums.Keys.Null;
+                    return Core.Enums.Keys.None;
 
                 }
 
@@ -246,7 +246,7 @@ namespace fx995.Models
 
             {
 
-                retKey = Core.Enums.Keys.Null;
+                retKey = Core.Enums.Keys.None;
 
             }
 
@@ -282,7 +282,7 @@ namespace fx995.Models
 
 
 
-            if (keyId == Enums.Buttons.Hyperbolic && CalcState.BaseNumber == ModeBaseNumbers.Dec)
+            if (keyId == Enums.Buttons.Hyperbolic && CalcState.BaseNumber == ModeBaseNumbers.Decimal)
 
             {
 
@@ -294,7 +294,7 @@ namespace fx995.Models
 
 
 
-            if (keyId == Enums.Buttons.Exp && !this._numberKeys.Value.Contains(this._prevKey))
+            if (keyId == Enums.Buttons.Exp && retKey != Core.Enums.Keys.ConstPI && !this._numberKeys.Value.Contains(this._prevKey))
 
             {
 
@@ -306,7 +306,7 @@ namespace fx995.Models
 
             if (keyId == Enums.Buttons.Fraction &&
 
-                CalcState.BaseNumber == ModeBaseNumbers.Dec &&
+                CalcState.BaseNumber == ModeBaseNumbers.Decimal &&
 
                 (!(_c.XRegisterDisplayValue is Core.Numbers.FractionValue)) &&
 
@@ -316,13 +316,13 @@ namespace fx995.Models
 
             {
 
-                return Core.Enums.Keys.Null;
+                return Core.Enums.Keys.None;
 
             }
 
 
 
-            _c.Input(retKey, Core.Enums.Keys.Null);
+            _c.Input(retKey, Core.Enums.Keys.None);
 
             _st.InInverse = false;
 

@@ -45,7 +45,7 @@ namespace fx995.Models
 
             // 統計モードはOn
 
-            if (sdMode.HasFlag(SdMode.On))
+            if (sdMode.HasFlag(SdMode.IsSd))
 
             {
 
@@ -57,7 +57,7 @@ namespace fx995.Models
 
             // 統計モードはOff
 
-            if (sdMode.HasFlag(SdMode.Off))
+            if (sdMode.HasFlag(SdMode.IsNotSd))
 
             {
 
@@ -77,13 +77,13 @@ namespace fx995.Models
 
             // 2進法
 
-            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Bin))
+            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Binary))
 
             {
 
                 this.AddKeyDic(km.PhisicalKey, km.LogicalKey,
 
-                    ModeBaseNumbers.Bin, km.IsAfterInverse,
+                    ModeBaseNumbers.Binary, km.IsAfterInverse,
 
                     km.IsAfterMode, km.IsAfterHyperbolic, km.SdModeKind, km.IsAfterPercent);
 
@@ -91,13 +91,13 @@ namespace fx995.Models
 
             // 8進法
 
-            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Oct))
+            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Octal))
 
             {
 
                 this.AddKeyDic(km.PhisicalKey, km.LogicalKey,
 
-                    ModeBaseNumbers.Oct, km.IsAfterInverse,
+                    ModeBaseNumbers.Octal, km.IsAfterInverse,
 
                     km.IsAfterMode, km.IsAfterHyperbolic, km.SdModeKind, km.IsAfterPercent);
 
@@ -105,13 +105,13 @@ namespace fx995.Models
 
             // 10進法
 
-            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Dec))
+            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Decimal))
 
             {
 
                 this.AddKeyDic(km.PhisicalKey, km.LogicalKey,
 
-                    ModeBaseNumbers.Dec, km.IsAfterInverse,
+                    ModeBaseNumbers.Decimal, km.IsAfterInverse,
 
                     km.IsAfterMode, km.IsAfterHyperbolic, km.SdModeKind, km.IsAfterPercent);
 
@@ -119,13 +119,13 @@ namespace fx995.Models
 
             // 16進法
 
-            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Hex))
+            if (km.BaseNumber.HasFlag(ModeBaseNumbers.Hexadecimal))
 
             {
 
                 this.AddKeyDic(km.PhisicalKey, km.LogicalKey,
 
-                    ModeBaseNumbers.Hex, km.IsAfterInverse,
+                    ModeBaseNumbers.Hexadecimal, km.IsAfterInverse,
 
                     km.IsAfterMode, km.IsAfterHyperbolic, km.SdModeKind, km.IsAfterPercent);
 

@@ -132,7 +132,7 @@ namespace fx995.Utils
 
             // mode check
 
-            if (CalcState.BaseNumber == ModeBaseNumbers.Dec)
+            if (CalcState.BaseNumber == ModeBaseNumbers.Decimal)
 
             {
 
@@ -156,7 +156,7 @@ namespace fx995.Utils
 
                         return Sci(val.Value, (CalcState.DisplayDigit) - 1);
 
-                    case ModeDigits.Normal:
+                    case ModeDigits.None:
 
                         break;
 
@@ -216,11 +216,11 @@ namespace fx995.Utils
 
             {
 
-                case NumberTypes.Boolean:
+                case NumberTypes.Binary:
 
-                case NumberTypes.Value:
+                case NumberTypes.Octal:
 
-                case NumberTypes.Exp:
+                case NumberTypes.HexaDecimal:
 
                     string mantissa = XRegister.Key2Number(keyBuffer);
 
@@ -246,11 +246,11 @@ namespace fx995.Utils
 
 
 
-                case NumberTypes.Keisan:
+                case NumberTypes.SixtyDecimal:
 
 
 
-                    var keisans = keyBuffer.Slice(Keys.Plus);
+                    var keisans = keyBuffer.Slice(Keys.HourMinuteSecond);
 
                     var numbers = new System.Collections.Generic.List<string>();
 
@@ -276,9 +276,9 @@ namespace fx995.Utils
 
 
 
-                case NumberTypes.Hiku:
+                case NumberTypes.Fraction:
 
-                    var hikuki = keyBuffer.Slice(Keys.Minus);
+                    var hikuki = keyBuffer.Slice(Keys.Fraction);
 
                     var numbers2 = new System.Collections.Generic.List<string>();
 
@@ -290,7 +290,7 @@ namespace fx995.Utils
 
                     }
 
-                    string mantis2 = (val.IsMinus ? "-" : "+") + string.Join("/", numbers2) + ((keyBuffer.Last() == Keys.Minus) ? "/" : ".");
+                    string mantis2 = (val.IsMinus ? "-" : "+") + string.Join("/", numbers2) + ((keyBuffer.Last() == Keys.Fraction) ? "/" : ".");
 
                     return new LcdItem
 
@@ -304,7 +304,7 @@ namespace fx995.Utils
 
 
 
-                case NumberTypes.Fraction:
+                case NumberTypes.Decimal:
 
 
 
@@ -324,9 +324,9 @@ namespace fx995.Utils
 
                     }
 
-                    var fractions = keyBuffer.Slice(Keys.Period);
+                    var fractions = keyBuffer.Slice(Keys.Exp);
 
-                    var minusSignCount = fractions.First().Count(m => m == Keys.Chs);
+                    var minusSignCount = fractions.First().Count(m => m == Keys.SignChange);
 
                     var mant = (minusSignCount % 2 == 1 ? "-" : "+") + XRegister.Key2Number(fractions.First());
 
@@ -346,7 +346,7 @@ namespace fx995.Utils
 
                     var lastKeys = fractions.Last();
 
-                    if (keyBuffer.Contains(Keys.Period))
+                    if (keyBuffer.Contains(Keys.Exp))
 
                     {
 
@@ -358,7 +358,7 @@ namespace fx995.Utils
 
                     {
 
-                        var exponentMinusSignCount = lastKeys.Count(m => m == Keys.Chs);
+                        var exponentMinusSignCount = lastKeys.Count(m => m == Keys.SignChange);
 
                         exp = (exponentMinusSignCount % 2 == 1 ? "-" : "+") + expStr.PadLeft(2, '0');
 
@@ -436,19 +436,19 @@ namespace fx995.Utils
 
             {
 
-                case ModeBaseNumbers.Bin:
+                case ModeBaseNumbers.Binary:
 
                     mantissa = BitConv.ToBinary(val.Value);
 
                     break;
 
-                case ModeBaseNumbers.Oct:
+                case ModeBaseNumbers.Octal:
 
                     mantissa = BitConv.ToOctal(val.Value);
 
                     break;
 
-                case ModeBaseNumbers.Dec:
+                case ModeBaseNumbers.Decimal:
 
                     mantissa = AddPlusSign(val.ToString());
 
@@ -456,7 +456,7 @@ namespace fx995.Utils
 
                     break;
 
-                case ModeBaseNumbers.Hex:
+                case ModeBaseNumbers.Hexadecimal:
 
                     mantissa = BitConv.ToHexa(val.Value);
 

@@ -207,10 +207,10 @@ namespace fx995.ViewModels
                 var key = Model.PushKey(btn);
 
                 var value = Model.XRegisterValue.Clone();
-                value.KakkoLevel = key == Keys.Kakko ? Model.KakkoLevel : 0;
+                value.KakkoLevel = key == Keys.KakkoOpen ? Model.KakkoLevel : 0;
                 XRegisterValue = value;
                 UpdateStatus();
-                if (key == Keys.AllClear)
+                if (key == Keys.Ac)
                     Clear();
             }
             catch (LimitOverException)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NGraphics;
 
 using fx995.Models;
-using Common.Parts;
 
 namespace fx995.NControls.Numbers
 {

@@ -1,7 +1,6 @@
 using NGraphics;
 
 using fx995.Models;
-using Common.Parts;
 
 namespace fx995.NControls.Numbers
 {

@@ -40,6 +40,7 @@ namespace fx995.NControls.Menus
 					_menuHelp,
 					_menuBack,
 					_menuAbout,	
+					_menuShowAllIndicator,
 				}
 			};
 

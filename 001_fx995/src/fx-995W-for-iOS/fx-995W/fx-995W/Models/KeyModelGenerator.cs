@@ -40,341 +40,341 @@ namespace fx995.Models
 
 			// 0
 
-			result.Add(new KeyModel(Buttons.Num0, Keys.N0));
-			result.Add(new KeyModel(Buttons.Num0, Keys.ENG)
+			result.Add(new KeyModel(Buttons.Num0, Keys.Num0));
+			result.Add(new KeyModel(Buttons.Num0, Keys.Truncate)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Num0, Keys.M)
+			result.Add(new KeyModel(Buttons.Num0, Keys.ModeDecimal)
 			{
 				IsAfterMode = true
 			});
 
 			// 1
 
-			result.Add(new KeyModel(Buttons.Num1, Keys.N1));
-			result.Add(new KeyModel(Buttons.Num1, Keys.B)
+			result.Add(new KeyModel(Buttons.Num1, Keys.Num1));
+			result.Add(new KeyModel(Buttons.Num1, Keys.ConstSpeedOfLight)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Num1, Keys.OCT)
+			result.Add(new KeyModel(Buttons.Num1, Keys.ModeBinary)
 			{
 				IsAfterMode = true
 			});
 
 			// 2
 
-			result.Add(new KeyModel(Buttons.Num2, Keys.N2)
+			result.Add(new KeyModel(Buttons.Num2, Keys.Num2)
 			{
-				BaseNumber = ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num2, Keys.C)
+			result.Add(new KeyModel(Buttons.Num2, Keys.ConstPlancksConstant)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Num2, Keys.DEC)
+			result.Add(new KeyModel(Buttons.Num2, Keys.ModeOctal)
 			{
 				IsAfterMode = true
 			});
 
 			// 3
 
-			result.Add(new KeyModel(Buttons.Num3, Keys.N3)
+			result.Add(new KeyModel(Buttons.Num3, Keys.Num3)
 			{
-				BaseNumber = ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num3, Keys.D)
+			result.Add(new KeyModel(Buttons.Num3, Keys.ConstGravitationConstant)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Num3, Keys.HEX)
+			result.Add(new KeyModel(Buttons.Num3, Keys.ModeHexa)
 			{
 				IsAfterMode = true
 			});
 
 			// 4
 
-			result.Add(new KeyModel(Buttons.Num4, Keys.N4)
+			result.Add(new KeyModel(Buttons.Num4, Keys.Num4)
 			{
-				BaseNumber = ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num4, Keys.E)
+			result.Add(new KeyModel(Buttons.Num4, Keys.ConstElementaryCharge)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true,
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.Num4, Keys.FE)
+			result.Add(new KeyModel(Buttons.Num4, Keys.ModeDegree)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.Num4, Keys.SUnS)
+			result.Add(new KeyModel(Buttons.Num4, Keys.SdSquareSum)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// 5
 
-			result.Add(new KeyModel(Buttons.Num5, Keys.N5)
+			result.Add(new KeyModel(Buttons.Num5, Keys.Num5)
 			{
-				BaseNumber = ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num5, Keys.F)
+			result.Add(new KeyModel(Buttons.Num5, Keys.ConstMassOfElectron)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true,
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.Num5, Keys.BIN)
+			result.Add(new KeyModel(Buttons.Num5, Keys.ModeRadian)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.Num5, Keys.SUn_1S)
+			result.Add(new KeyModel(Buttons.Num5, Keys.SdSum)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// 6
 
-			result.Add(new KeyModel(Buttons.Num6, Keys.N6)
+			result.Add(new KeyModel(Buttons.Num6, Keys.Num6)
 			{
-				BaseNumber = ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num6, Keys.MIN)
+			result.Add(new KeyModel(Buttons.Num6, Keys.ConstAtomicWeight)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true,
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.Num6, Keys.ABC)
+			result.Add(new KeyModel(Buttons.Num6, Keys.ModeGrade)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.Num6, Keys.SX2Yn)
+			result.Add(new KeyModel(Buttons.Num6, Keys.SdCount)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// 7
 
-			result.Add(new KeyModel(Buttons.Num7, Keys.N7)
+			result.Add(new KeyModel(Buttons.Num7, Keys.Num7)
 			{
-				BaseNumber = ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num7, Keys.HR)
+			result.Add(new KeyModel(Buttons.Num7, Keys.ConstAvogadroConstant)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true,
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.Num7, Keys.WORD)
+			result.Add(new KeyModel(Buttons.Num7, Keys.ModeFix)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.Num7, Keys.n_1S)
+			result.Add(new KeyModel(Buttons.Num7, Keys.SdAverage)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// 8
 
-			result.Add(new KeyModel(Buttons.Num8, Keys.N8)
+			result.Add(new KeyModel(Buttons.Num8, Keys.Num8)
 			{
-				BaseNumber = ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num8, Keys.LOG)
+			result.Add(new KeyModel(Buttons.Num8, Keys.ConstBoltzmannsConstant)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true,
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.Num8, Keys.NOT)
+			result.Add(new KeyModel(Buttons.Num8, Keys.ModeSci)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.Num8, Keys.n)
+			result.Add(new KeyModel(Buttons.Num8, Keys.SdSigma)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// 9
 
-			result.Add(new KeyModel(Buttons.Num9, Keys.N9)
+			result.Add(new KeyModel(Buttons.Num9, Keys.Num9)
 			{
-				BaseNumber = ModeBaseNumbers.Base10 | ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Hexadecimal | ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Num9, Keys.LN)
+			result.Add(new KeyModel(Buttons.Num9, Keys.ConstStandardVolumeOfIdealGas)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true,
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.Num9, Keys.NORM)
+			result.Add(new KeyModel(Buttons.Num9, Keys.ModeReset)
 			{
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.Num9, Keys.n_1)
+			result.Add(new KeyModel(Buttons.Num9, Keys.SdSample)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// .
 
-			result.Add(new KeyModel(Buttons.Period, Keys.V)
+			result.Add(new KeyModel(Buttons.Period, Keys.Period)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Period, Keys.XNOR)
+			result.Add(new KeyModel(Buttons.Period, Keys.Random)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Period, Keys.h)
+			result.Add(new KeyModel(Buttons.Period, Keys.ModeSD)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterMode = true
 			});
 
 			// EXP
 
-			result.Add(new KeyModel(Buttons.Exp, Keys.W)
+			result.Add(new KeyModel(Buttons.Exp, Keys.Exp)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Exp, Keys.OR)
+			result.Add(new KeyModel(Buttons.Exp, Keys.ConstPI)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
 
 
 			// ON
 
-			result.Add(new KeyModel(Buttons.On, Keys.ON));
-			result.Add(new KeyModel(Buttons.On, Keys.ON)
+			result.Add(new KeyModel(Buttons.On, Keys.On));
+			result.Add(new KeyModel(Buttons.On, Keys.On)
 			{
 				IsAfterMode = true
 			});
-			result.Add(new KeyModel(Buttons.On, Keys.ON)
+			result.Add(new KeyModel(Buttons.On, Keys.On)
 			{
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.On, Keys.ON)
+			result.Add(new KeyModel(Buttons.On, Keys.On)
 			{
 				IsAfterHyperbolic = true
 			});
-			result.Add(new KeyModel(Buttons.On, Keys.ON)
+			result.Add(new KeyModel(Buttons.On, Keys.On)
 			{
 				IsAfterInverse = true,
 				IsAfterHyperbolic = true
 			});
-			result.Add(new KeyModel(Buttons.On, Keys.ON)
+			result.Add(new KeyModel(Buttons.On, Keys.On)
 			{
 				IsAfterPercent = true
 			});
 
 			// AC
 
-			result.Add(new KeyModel(Buttons.AllClear, Keys.AC));
-			result.Add(new KeyModel(Buttons.AllClear, Keys.CA)
+			result.Add(new KeyModel(Buttons.AllClear, Keys.Ac));
+			result.Add(new KeyModel(Buttons.AllClear, Keys.Sac)
 			{
 				IsAfterInverse = true,
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
 
 			// CL
 
-			result.Add(new KeyModel(Buttons.Clear, Keys.CL));
+			result.Add(new KeyModel(Buttons.Clear, Keys.C));
 
 			// ×
 
 			result.Add(new KeyModel(Buttons.Multiply, Keys.Multiply));
-			result.Add(new KeyModel(Buttons.Multiply, Keys.nPr)
+			result.Add(new KeyModel(Buttons.Multiply, Keys.XPowerY)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
 
 			// ÷
 
 			result.Add(new KeyModel(Buttons.Divide, Keys.Divide));
-			result.Add(new KeyModel(Buttons.Divide, Keys.nCr)
+			result.Add(new KeyModel(Buttons.Divide, Keys.XPowerReciprocalY)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
 
 			// +
 
 			result.Add(new KeyModel(Buttons.Add, Keys.Add));
-			result.Add(new KeyModel(Buttons.Add, Keys.LsH)
+			result.Add(new KeyModel(Buttons.Add, Keys.Rectanguler2Polar)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Add, Keys.AND)
+			result.Add(new KeyModel(Buttons.Add, Keys.PercentAdd)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterPercent = true
 			});
 
 			// -
 
 			result.Add(new KeyModel(Buttons.Subtract, Keys.Subtract));
-			result.Add(new KeyModel(Buttons.Subtract, Keys.LSL)
+			result.Add(new KeyModel(Buttons.Subtract, Keys.Polar2Rectanguler)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
 
-			result.Add(new KeyModel(Buttons.Subtract, Keys.XOR)
+			result.Add(new KeyModel(Buttons.Subtract, Keys.PercentSubtract)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterPercent = true
 			});
 
 			// = or %
 
 			result.Add(new KeyModel(Buttons.Equal, Keys.Equal));
-			result.Add(new KeyModel(Buttons.Equal, Keys.Mod)
+			result.Add(new KeyModel(Buttons.Equal, Keys.Percent)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
 
 			// M+ or DT
 
-			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.DT)
+			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.MemoryPlus)
 			{
-				SdModeKind = SdMode.SdX2Y
+				SdModeKind = SdMode.IsNotSd
 			});
-			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.RND)
+			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.MemoryMinus)
 			{
-				SdModeKind = SdMode.SdX2Y,
+				SdModeKind = SdMode.IsNotSd,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.MPlus)
+			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.DataInsert)
 			{
-				SdModeKind = SdMode.Sd
+				SdModeKind = SdMode.IsSd
 			});
-			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.MMinus)
+			result.Add(new KeyModel(Buttons.MemoryPlus, Keys.DataDelete)
 			{
-				SdModeKind = SdMode.Sd,
+				SdModeKind = SdMode.IsSd,
 				IsAfterInverse = true
 			});
 
@@ -385,237 +385,237 @@ namespace fx995.Models
 
 			result.Add(new KeyModel(Buttons.SquareRoot, Keys.SquareRoot)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.SquareRoot, Keys.Pow)
+			result.Add(new KeyModel(Buttons.SquareRoot, Keys.Power2)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.SquareRoot, Keys.DATE)
+			result.Add(new KeyModel(Buttons.SquareRoot, Keys.And)
 			{
-				BaseNumber = ModeBaseNumbers.Base2 | ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Binary | ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal
 			});
 
 			// log
 
-			result.Add(new KeyModel(Buttons.Log, Keys.Log)
+			result.Add(new KeyModel(Buttons.Log, Keys.Log10)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Log, Keys.TenPow)
+			result.Add(new KeyModel(Buttons.Log, Keys.TenPowerX)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Log, Keys.DOW)
+			result.Add(new KeyModel(Buttons.Log, Keys.Or)
 			{
-				BaseNumber = ModeBaseNumbers.Base2 | ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Binary | ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal
 			});
 
 			// ln
 
 			result.Add(new KeyModel(Buttons.Ln, Keys.Ln)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Ln, Keys.EPow)
+			result.Add(new KeyModel(Buttons.Ln, Keys.ePowerX)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Ln, Keys.TAX)
+			result.Add(new KeyModel(Buttons.Ln, Keys.Xor)
 			{
-				BaseNumber = ModeBaseNumbers.Base2 | ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Binary | ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal
 			});
 
 			// a b/c
 
-			result.Add(new KeyModel(Buttons.Fraction, Keys.AbC)
+			result.Add(new KeyModel(Buttons.Fraction, Keys.Fraction)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Fraction, Keys.FMAbC)
+			result.Add(new KeyModel(Buttons.Fraction, Keys.ImproperFraction)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Fraction, Keys.OFF)
+			result.Add(new KeyModel(Buttons.Fraction, Keys.NumA)
 			{
-				BaseNumber = ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Hexadecimal
 			});
 
 			// h.ms
 
-			result.Add(new KeyModel(Buttons.HourMinuteSecond, Keys.Dot_MS)
+			result.Add(new KeyModel(Buttons.HourMinuteSecond, Keys.HourMinuteSecond)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.HourMinuteSecond, Keys.Dot_MSN)
+			result.Add(new KeyModel(Buttons.HourMinuteSecond, Keys.Sixty)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.HourMinuteSecond, Keys.BEG)
+			result.Add(new KeyModel(Buttons.HourMinuteSecond, Keys.NumB)
 			{
-				BaseNumber = ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Hexadecimal
 			});
 
 			// hyp
 
-			result.Add(new KeyModel(Buttons.Hyperbolic, Keys.HYP)
+			result.Add(new KeyModel(Buttons.Hyperbolic, Keys.NumC)
 			{
-				BaseNumber = ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Hexadecimal
 			});
 
 			// sin
 
-			result.Add(new KeyModel(Buttons.Sin, Keys.sin)
+			result.Add(new KeyModel(Buttons.Sin, Keys.Sin)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Sin, Keys.SinN)
+			result.Add(new KeyModel(Buttons.Sin, Keys.ArcSin)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Sin, Keys.sinh)
+			result.Add(new KeyModel(Buttons.Sin, Keys.Sinh)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterHyperbolic = true
 			});
-			result.Add(new KeyModel(Buttons.Sin, Keys.SinhN)
+			result.Add(new KeyModel(Buttons.Sin, Keys.ArcSinh)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterHyperbolic = true,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Sin, Keys.SIN)
+			result.Add(new KeyModel(Buttons.Sin, Keys.NumD)
 			{
-				BaseNumber = ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Hexadecimal
 			});
 
 			// cos
 
-			result.Add(new KeyModel(Buttons.Cos, Keys.cos)
+			result.Add(new KeyModel(Buttons.Cos, Keys.Cos)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Cos, Keys.CosN)
+			result.Add(new KeyModel(Buttons.Cos, Keys.ArcCos)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Cos, Keys.cosh)
+			result.Add(new KeyModel(Buttons.Cos, Keys.Cosh)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterHyperbolic = true
 			});
-			result.Add(new KeyModel(Buttons.Cos, Keys.CoshN)
+			result.Add(new KeyModel(Buttons.Cos, Keys.ArcCosh)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterHyperbolic = true,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Cos, Keys.COS)
+			result.Add(new KeyModel(Buttons.Cos, Keys.NumE)
 			{
-				BaseNumber = ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Hexadecimal
 			});
 
 			// tan
 
-			result.Add(new KeyModel(Buttons.Tan, Keys.tan)
+			result.Add(new KeyModel(Buttons.Tan, Keys.Tan)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.Tan, Keys.TanN)
+			result.Add(new KeyModel(Buttons.Tan, Keys.ArcTan)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Tan, Keys.tanh)
+			result.Add(new KeyModel(Buttons.Tan, Keys.Tanh)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterHyperbolic = true
 			});
-			result.Add(new KeyModel(Buttons.Tan, Keys.TanhN)
+			result.Add(new KeyModel(Buttons.Tan, Keys.ArcTanh)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterHyperbolic = true,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.Tan, Keys.TAN)
+			result.Add(new KeyModel(Buttons.Tan, Keys.NumF)
 			{
-				BaseNumber = ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Hexadecimal
 			});
 
 			// +/-　or @
 
-			result.Add(new KeyModel(Buttons.SignChange, Keys.NEG)
+			result.Add(new KeyModel(Buttons.SignChange, Keys.SignChange)
 			{
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.SignChange, Keys.MOD)
+			result.Add(new KeyModel(Buttons.SignChange, Keys.CubeRoot)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.SignChange, Keys.At)
+			result.Add(new KeyModel(Buttons.SignChange, Keys.Negative)
 			{
-				BaseNumber = ModeBaseNumbers.Base2 | ModeBaseNumbers.Base8 | ModeBaseNumbers.Base10
+				BaseNumber = ModeBaseNumbers.Binary | ModeBaseNumbers.Octal | ModeBaseNumbers.Hexadecimal
 			});
 
 			// x2Y
 
-			result.Add(new KeyModel(Buttons.X2Y, Keys.X2)
+			result.Add(new KeyModel(Buttons.X2Y, Keys.X2Y)
 			{
 
 			});
-			result.Add(new KeyModel(Buttons.X2Y, Keys.Y2)
+			result.Add(new KeyModel(Buttons.X2Y, Keys.X2M)
 			{
 				IsAfterInverse = true
 			});
 
 			// Bracket
 
-			result.Add(new KeyModel(Buttons.KakkoOpen, Keys.BracketOpen)
+			result.Add(new KeyModel(Buttons.KakkoOpen, Keys.KakkoOpen)
 			{
 
 			});
-			result.Add(new KeyModel(Buttons.KakkoOpen, Keys.ASC)
+			result.Add(new KeyModel(Buttons.KakkoOpen, Keys.Permutation)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
-			result.Add(new KeyModel(Buttons.KakkoClose, Keys.BracketClose)
+			result.Add(new KeyModel(Buttons.KakkoClose, Keys.KakkoClose)
 			{
 
 			});
-			result.Add(new KeyModel(Buttons.KakkoClose, Keys.CHR)
+			result.Add(new KeyModel(Buttons.KakkoClose, Keys.Combination)
 			{
-				BaseNumber = ModeBaseNumbers.Base16,
+				BaseNumber = ModeBaseNumbers.Decimal,
 				IsAfterInverse = true
 			});
 
 			// memory
 
-			result.Add(new KeyModel(Buttons.MemoryIn, Keys.SToMe)
+			result.Add(new KeyModel(Buttons.MemoryIn, Keys.MemoryIn)
 			{
 
 			});
-			result.Add(new KeyModel(Buttons.MemoryIn, Keys.iF)
+			result.Add(new KeyModel(Buttons.MemoryIn, Keys.Reciprocal)
 			{
 				IsAfterInverse = true,
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
-			result.Add(new KeyModel(Buttons.MemoryRecall, Keys.MeToS)
+			result.Add(new KeyModel(Buttons.MemoryRecall, Keys.MemoryRecall)
 			{
 
 			});
-			result.Add(new KeyModel(Buttons.MemoryRecall, Keys.TrunC)
+			result.Add(new KeyModel(Buttons.MemoryRecall, Keys.Factorial)
 			{
 				IsAfterInverse = true,
-				BaseNumber = ModeBaseNumbers.Base16
+				BaseNumber = ModeBaseNumbers.Decimal
 			});
 
 			//↑↑↑↑↑ ここまで ↑↑↑↑↑
