@@ -24,7 +24,6 @@ namespace Xamarin.Forms
     {
         public string PropertyName { get; private set; }
         public Type ReturnType { get; private set; }
-        public Type DeclaringType { get; private set; }
         public object DefaultValue { get; private set; }
         public BindingMode DefaultBindingMode { get; private set; }
         internal BindingPropertyChangedDelegate PropertyChanged;
@@ -38,7 +37,6 @@ namespace Xamarin.Forms
             {
                 PropertyName = propertyName,
                 ReturnType = returnType,
-                DeclaringType = declaringType,
                 DefaultValue = defaultValue,
                 DefaultBindingMode = defaultBindingMode,
                 PropertyChanged = propertyChanged,
@@ -87,7 +85,6 @@ namespace Xamarin.Forms
                 binding.Apply(this);
             }
             OnBindingContextChanged();
-            OnPropertyChanged("BindingContext");
         }
 
         protected virtual void OnBindingContextChanged()
@@ -147,10 +144,9 @@ namespace Xamarin.Forms
         {
         }
 
-        public Binding(string path, BindingMode mode = BindingMode.Default)
+        public Binding(string path)
         {
             Path = path;
-            Mode = mode;
         }
 
         BindingMode EffectiveMode

@@ -136,7 +136,7 @@ namespace Xamarin.Forms
 
         public override IEnumerable<Element> LogicalChildren
         {
-            get { return _view == null ? Enumerable.Empty<Element>() : new Element[] { _view }; }
+            get { return OneOrNone(_view); }
         }
     }
 
@@ -197,7 +197,7 @@ namespace Xamarin.Forms
 
         public override IEnumerable<Element> LogicalChildren
         {
-            get { return _root == null ? Enumerable.Empty<Element>() : new Element[] { _root }; }
+            get { return OneOrNone(_root); }
         }
     }
 

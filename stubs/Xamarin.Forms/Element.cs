@@ -38,6 +38,12 @@ namespace Xamarin.Forms
             base.OnBindingContextChanged();
         }
 
+        /// <summary>子が一つの要素の LogicalChildren</summary>
+        internal static IEnumerable<Element> OneOrNone(Element child)
+        {
+            return child == null ? Enumerable.Empty<Element>() : new[] { child };
+        }
+
         /// <summary>子を受け入れる (親を設定し BindingContext を渡す)</summary>
         internal T Adopt<T>(T child) where T : Element
         {
@@ -85,14 +91,10 @@ namespace Xamarin.Forms
         public double WidthRequest { get; set; } = -1;
         public double HeightRequest { get; set; } = -1;
         public Color BackgroundColor { get; set; } = Color.Default;
-        public double Width { get; private set; } = -1;
-        public double Height { get; private set; } = -1;
 
         /// <summary>プラットフォームが領域を割り当てる</summary>
         public void Layout(Rectangle bounds)
         {
-            Width = bounds.Width;
-            Height = bounds.Height;
             OnSizeAllocated(bounds.Width, bounds.Height);
         }
 

@@ -18,11 +18,9 @@ namespace Xamarin.Forms
             set { _content = Adopt(value); }
         }
 
-        public Thickness Padding { get; set; }
-
         public override IEnumerable<Element> LogicalChildren
         {
-            get { return _content == null ? Enumerable.Empty<Element>() : new Element[] { _content }; }
+            get { return OneOrNone(_content); }
         }
     }
 

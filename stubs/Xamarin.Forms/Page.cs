@@ -69,7 +69,7 @@ namespace Xamarin.Forms
 
         public override IEnumerable<Element> LogicalChildren
         {
-            get { return _content == null ? Enumerable.Empty<Element>() : new Element[] { _content }; }
+            get { return OneOrNone(_content); }
         }
     }
 
@@ -91,10 +91,8 @@ namespace Xamarin.Forms
         protected virtual void OnSleep() { }
         protected virtual void OnResume() { }
 
-        // プラットフォームがアプリのライフサイクルを知らせる
+        /// <summary>プラットフォームがアプリの開始を知らせる</summary>
         public void SendStart() { OnStart(); }
-        public void SendSleep() { OnSleep(); }
-        public void SendResume() { OnResume(); }
     }
 
     /// <summary>プラットフォームの実装をインターフェースで引く</summary>
