@@ -24,6 +24,7 @@ namespace Example
 
         public App App { get; private set; }
 
+        readonly UiThread _ui = new UiThread();
         string _lastNote;
 
         /// <summary>サービスを登録し、アプリを起動して、スマートフォンの大きさで画面を割り当てる</summary>
@@ -35,9 +36,12 @@ namespace Example
             DependencyService.Register<AssemblyService>();
             DependencyService.Register<BaseUrl>();
 
-            App = new App();
-            App.SendStart();
-            App.MainPage.Layout(new Rectangle(0, 0, width, height));
+            _ui.Run(() =>
+            {
+                App = new App();
+                App.SendStart();
+                App.MainPage.Layout(new Rectangle(0, 0, width, height));
+            });
         }
 
         public Page TopPage
@@ -52,6 +56,11 @@ namespace Example
 
         /// <summary>一つの入力: キー (Buttons の名前)、note、メニュー項目の文字、back、設定ページの行</summary>
         public void Input(string word)
+        {
+            _ui.Run(() => InputOnUiThread(word));
+        }
+
+        void InputOnUiThread(string word)
         {
             if (word == "back")
             {
