@@ -43,7 +43,6 @@ namespace Tests
         [Fact]
         public void TranslateResolvesKeysAndFallsBack()
         {
-            Start();
             Assert.Equal("Vibrate on key press", new Translate { Key = "Vibrate" }.ProvideValue(null));
             Assert.Equal("Error2", new Translate { Key = "NoSuchKey" }.ProvideValue(null));
             Assert.Equal("Error1", new Translate().ProvideValue(null));
