@@ -12,7 +12,6 @@ namespace Xamarin.Forms
         Default,
         TwoWay,
         OneWay,
-        OneWayToSource,
     }
 
     public delegate bool ValidateValueDelegate(BindableObject bindable, object value);
@@ -46,8 +45,13 @@ namespace Xamarin.Forms
         /// <summary>値を ReturnType に合わせる (int ⇔ double など)</summary>
         internal object Convert(object value)
         {
-            if (value == null || ReturnType.IsInstanceOfType(value)) return value;
-            return System.Convert.ChangeType(value, Nullable.GetUnderlyingType(ReturnType) ?? ReturnType, System.Globalization.CultureInfo.InvariantCulture);
+            return ChangeType(value, ReturnType);
+        }
+
+        internal static object ChangeType(object value, Type type)
+        {
+            if (value == null || type.IsInstanceOfType(value)) return value;
+            return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -116,7 +120,7 @@ namespace Xamarin.Forms
             Binding binding;
             if (toSource && _bindings.TryGetValue(property, out binding))
             {
-                binding.WriteBack(this, value);
+                binding.WriteBack(value);
             }
             property.PropertyChanged?.Invoke(this, oldValue, value);
             OnPropertyChanged(property.PropertyName);
@@ -140,23 +144,19 @@ namespace Xamarin.Forms
         INotifyPropertyChanged _observed;
         BindableObject _target;
 
-        public Binding()
-        {
-        }
-
         public Binding(string path)
         {
             Path = path;
         }
 
-        BindingMode EffectiveMode
-        {
-            get { return Mode == BindingMode.Default ? TargetProperty.DefaultBindingMode : Mode; }
-        }
-
         object SourceObject
         {
             get { return Source ?? _target?.BindingContext; }
+        }
+
+        PropertyInfo SourceProperty
+        {
+            get { return SourceObject?.GetType().GetProperty(Path); }
         }
 
         /// <summary>ソースの値をターゲットへ (BindingContext が変わったときも)</summary>
@@ -167,57 +167,25 @@ namespace Xamarin.Forms
             _observed = SourceObject as INotifyPropertyChanged;
             if (_observed != null) _observed.PropertyChanged += OnSourceChanged;
 
-            if (SourceObject == null || EffectiveMode == BindingMode.OneWayToSource) return;
-            PropertyInfo property;
-            var owner = Resolve(out property);
+            var property = SourceProperty;
             if (property != null)
             {
-                _target.SetValueCore(TargetProperty, TargetProperty.Convert(property.GetValue(owner)), false);
+                _target.SetValueCore(TargetProperty, TargetProperty.Convert(property.GetValue(SourceObject)), false);
             }
         }
 
         void OnSourceChanged(object sender, PropertyChangedEventArgs e)
         {
-            var last = string.IsNullOrEmpty(Path) ? "" : Path.Substring(Path.LastIndexOf('.') + 1);
-            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == last)
-            {
-                Apply(_target);
-            }
+            if (e.PropertyName == Path) Apply(_target);
         }
 
         /// <summary>ターゲットの値をソースへ (TwoWay)</summary>
-        internal void WriteBack(BindableObject target, object value)
+        internal void WriteBack(object value)
         {
-            var mode = EffectiveMode;
-            if (mode != BindingMode.TwoWay && mode != BindingMode.OneWayToSource) return;
-            PropertyInfo property;
-            var owner = Resolve(out property);
-            if (property == null || !property.CanWrite) return;
-            var type = property.PropertyType;
-            property.SetValue(owner, value == null || type.IsInstanceOfType(value)
-                ? value
-                : System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture));
-        }
-
-        /// <summary>Path ("A.B") をたどって最後のプロパティとその持ち主を返す</summary>
-        object Resolve(out PropertyInfo property)
-        {
-            property = null;
-            var owner = SourceObject;
-            if (owner == null || string.IsNullOrEmpty(Path) || Path == ".") return owner;
-            var names = Path.Split('.');
-            for (var i = 0; i < names.Length; i++)
-            {
-                property = owner.GetType().GetProperty(names[i]);
-                if (property == null || i == names.Length - 1) break;
-                owner = property.GetValue(owner);
-                if (owner == null)
-                {
-                    property = null;
-                    break;
-                }
-            }
-            return owner;
+            var mode = Mode == BindingMode.Default ? TargetProperty.DefaultBindingMode : Mode;
+            var property = SourceProperty;
+            if (mode != BindingMode.TwoWay || property == null || !property.CanWrite) return;
+            property.SetValue(SourceObject, BindableProperty.ChangeType(value, property.PropertyType));
         }
     }
 }

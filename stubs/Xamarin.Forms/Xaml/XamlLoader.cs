@@ -89,16 +89,7 @@ namespace Xamarin.Forms.Xaml
                     {
                         // プロパティ要素 <Grid.RowDefinitions> など
                         var property = obj.GetType().GetProperty(local.Substring(local.IndexOf('.') + 1));
-                        var items = child.Elements().Select(Create).ToList();
-                        var current = property.GetValue(obj);
-                        if (current is IList && !(items.Count == 1 && property.PropertyType.IsInstanceOfType(items[0])))
-                        {
-                            foreach (var item in items) ((IList)current).Add(item);
-                        }
-                        else
-                        {
-                            property.SetValue(obj, items.Single());
-                        }
+                        foreach (var item in child.Elements().Select(Create)) SetOrAdd(obj, property, item);
                         continue;
                     }
                     AddContent(obj, Create(child));
@@ -118,15 +109,20 @@ namespace Xamarin.Forms.Xaml
                 var attr = parent.GetType().GetCustomAttribute<ContentPropertyAttribute>(true);
                 if (attr != null)
                 {
-                    var property = parent.GetType().GetProperty(attr.Name);
-                    var current = property.GetValue(parent);
-                    if (current is IList && !property.PropertyType.IsInstanceOfType(child)) ((IList)current).Add(child);
-                    else property.SetValue(parent, child);
+                    SetOrAdd(parent, parent.GetType().GetProperty(attr.Name), child);
                     return;
                 }
                 var add = parent.GetType().GetMethods().First(m => m.Name == "Add" && m.GetParameters().Length == 1
                     && m.GetParameters()[0].ParameterType.IsInstanceOfType(child));
                 add.Invoke(parent, new[] { child });
+            }
+
+            /// <summary>コレクションのプロパティなら加え、そうでなければ設定する</summary>
+            static void SetOrAdd(object obj, PropertyInfo property, object item)
+            {
+                var current = property.GetValue(obj) as IList;
+                if (current != null && !property.PropertyType.IsInstanceOfType(item)) current.Add(item);
+                else property.SetValue(obj, item);
             }
 
             /// <summary>属性 name="value" を設定する</summary>
@@ -168,7 +164,6 @@ namespace Xamarin.Forms.Xaml
                 var name = space < 0 ? body : body.Substring(0, space);
                 var args = SplitArguments(space < 0 ? "" : body.Substring(space));
 
-                Func<string, object> valueOf = v => IsMarkup(v) ? ProvideMarkup(v, node) : v;
                 string positional = args.Where(a => a.Key == null).Select(a => a.Value).FirstOrDefault();
 
                 switch (name)
@@ -181,34 +176,26 @@ namespace Xamarin.Forms.Xaml
                             {
                                 case "Path": binding.Path = a.Value; break;
                                 case "Mode": binding.Mode = (BindingMode)Enum.Parse(typeof(BindingMode), a.Value); break;
-                                case "Source": binding.Source = valueOf(a.Value); break;
+                                case "Source": binding.Source = IsMarkup(a.Value) ? ProvideMarkup(a.Value, node) : a.Value; break;
                                 default: throw new NotSupportedException("Binding " + a.Key);
                             }
                         }
                         return binding;
                     case "x:Reference":
-                        return _root.NameScope[positional ?? args.First(a => a.Key == "Name").Value];
+                        return _root.NameScope[positional];
                     case "x:Static":
-                        var member = positional ?? args.First(a => a.Key == "Member").Value;
-                        var lastDot = member.LastIndexOf('.');
-                        var type = ResolvePrefixed(member.Substring(0, lastDot), node);
-                        var memberName = member.Substring(lastDot + 1);
-                        var staticField = type.GetField(memberName, BindingFlags.Public | BindingFlags.Static);
-                        return staticField != null ? staticField.GetValue(null) : type.GetProperty(memberName, BindingFlags.Public | BindingFlags.Static).GetValue(null);
+                        var lastDot = positional.LastIndexOf('.');
+                        var type = ResolvePrefixed(positional.Substring(0, lastDot), node);
+                        return type.GetProperty(positional.Substring(lastDot + 1), BindingFlags.Public | BindingFlags.Static).GetValue(null);
                 }
 
                 // 独自のマークアップ拡張
                 var extensionType = ResolvePrefixed(name, node);
                 var extension = Activator.CreateInstance(extensionType);
-                if (positional != null)
-                {
-                    var content = extensionType.GetCustomAttribute<ContentPropertyAttribute>(true);
-                    extensionType.GetProperty(content.Name).SetValue(extension, positional);
-                }
                 foreach (var a in args.Where(a => a.Key != null))
                 {
                     var property = extensionType.GetProperty(a.Key);
-                    property.SetValue(extension, IsMarkup(a.Value) ? valueOf(a.Value) : ConvertTo(property.PropertyType, a.Value, extensionType));
+                    property.SetValue(extension, ConvertTo(property.PropertyType, a.Value, extensionType));
                 }
                 return ((IMarkupExtension)extension).ProvideValue(null);
             }
@@ -268,7 +255,7 @@ namespace Xamarin.Forms.Xaml
                         : new[] { _root.GetType().Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies());
                     foreach (var assembly in assemblies)
                     {
-                        var type = assembly.GetType(clrNs + "." + localName) ?? assembly.GetType(clrNs + "." + localName + "Extension");
+                        var type = assembly.GetType(clrNs + "." + localName);
                         if (type != null) return type;
                     }
                 }
