@@ -76,6 +76,9 @@ namespace Tests
             Assert.Equal("3", Run(Num5, MemoryPlus, Num2, MemoryMinus, MemoryRecall));
             Assert.Equal("10", Run(Num4, MemoryIn, Ac, Num3, Add, Num3, MemoryPlus, MemoryRecall));
             Assert.Equal("5", Run(Num5, X2M, MemoryRecall));
+            // Min は入力中の数値を確定する (保留中の演算は残す)
+            Assert.Equal("8", Run(Num5, MemoryIn, Num3, MemoryPlus, Ac, MemoryRecall));
+            Assert.Equal("5", Run(Num2, Add, MemoryIn, Num3, Equal));
             // ON はメモリも消す
             var calc = new Calculator();
             calc.Input(Num5);

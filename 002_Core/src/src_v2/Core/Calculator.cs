@@ -862,6 +862,10 @@ namespace Core
             {
                 case Keys.MemoryIn:
                     M.Store(X.GetValue());
+                    if (!X.HasOperation)
+                    {
+                        X.SetValue(X.GetValue());
+                    }
                     return true;
                 case Keys.MemoryPlus:
                     OperationKey(Keys.Equal);
