@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using fx995;
+using fx995.Converters;
 using fx995.Enums;
 using fx995.NControls;
 using fx995.NControls.Menus;
@@ -54,7 +55,7 @@ namespace Example
             get { return Descendants(App.MainPage).OfType<LcdPanel>().First(); }
         }
 
-        /// <summary>一つの入力: キー (Buttons の名前)、note、メニュー項目の文字、back、設定ページの行</summary>
+        /// <summary>一つの入力: キー (Buttons の名前)、note、メニュー項目の文字かリソース名、back、設定ページの行</summary>
         public void Input(string word)
         {
             _ui.Run(() => InputOnUiThread(word));
@@ -80,7 +81,7 @@ namespace Example
             else if (word == "note")
                 target = Descendants(App.MainPage).OfType<NotePanel>().First();
             else
-                target = Visible(App.MainPage).OfType<MenuItem>().FirstOrDefault(m => Lines(m).Single().Trim() == word);
+                target = Visible(App.MainPage).OfType<MenuItem>().FirstOrDefault(m => Matches(Lines(m).Single().Trim(), word));
 
             if (target == null)
             {
@@ -88,6 +89,12 @@ namespace Example
                 return;
             }
             Tap(target);
+        }
+
+        /// <summary>画面の文字が入力のままか、入力をリソース名として訳したものか (どの言語でも Settings などで選べる)</summary>
+        static bool Matches(string text, string word)
+        {
+            return text == word || text == (string)new Translate { Key = word }.ProvideValue(null);
         }
 
         /// <summary>指で触れて離す</summary>
@@ -103,8 +110,8 @@ namespace Example
         {
             var parts = word.Split('=');
             var row = Visible(TopPage).OfType<StackLayout>()
-                .FirstOrDefault(s => s.Children.OfType<Label>().Any(l => l.Text == parts[0]));
-            var button = Visible(TopPage).OfType<Button>().FirstOrDefault(b => b.Text == word);
+                .FirstOrDefault(s => s.Children.OfType<Label>().Any(l => Matches(l.Text, parts[0])));
+            var button = Visible(TopPage).OfType<Button>().FirstOrDefault(b => Matches(b.Text, word));
             if (button != null)
                 button.SendClicked();
             else if (row != null && parts.Length == 2)

@@ -36,6 +36,7 @@ namespace Tests
 
             Assert.Contains("1.0.0.0", OpenFromMenu("About", "ja-JP"));
             Assert.Contains("ヘルプ", OpenFromMenu("Help", "ja-JP"));
+            Assert.Contains("キーを押したときに振動する", OpenFromMenu("Settings", "ja-JP"));
             // 訳のない言語は英語
             Assert.Contains("Version 1.0.0.0", OpenFromMenu("About", "de-DE"));
         }
