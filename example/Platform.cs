@@ -45,6 +45,12 @@ namespace Example
             });
         }
 
+        /// <summary>利用者がアプリを離れた: アプリを休止させる</summary>
+        public void Sleep()
+        {
+            _ui.Run(() => App.SendSleep());
+        }
+
         public Page TopPage
         {
             get { return App.MainPage.Navigation.ModalStack.LastOrDefault() ?? App.MainPage; }

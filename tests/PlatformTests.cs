@@ -59,6 +59,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingsAndTheFirstLaunchAreKeptAfterSleep()
+        {
+            Start("note", "Settings", "Vibrate on key press", "back").App.SendSleep();
+
+            // 次の起動: 新しいプロセスの SettingModel のように、保存された設定を読んでからアプリを作る
+            new Application();
+            SettingModel.Restore();
+            var next = new Example.Platform();
+            next.Start();
+            Assert.Contains("note: ► ・ 0 1 2 3 4 5 6 7 8 9 MODE", next.Screen());
+            Output.GetStringBuilder().Clear();
+            Input(next, "Num1");
+            Assert.Equal("", Output.ToString());
+        }
+
+        [Fact]
         public void PagesOpenAsModalPagesAndBackReturns()
         {
             var p = Start("note", "Help");

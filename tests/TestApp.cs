@@ -1,6 +1,7 @@
 using System.IO;
 using Example;
 using fx995.Models;
+using Xamarin.Forms;
 
 namespace Tests
 {
@@ -12,9 +13,10 @@ namespace Tests
         /// <summary>サービスの出力 (vibrate, sound, toast)</summary>
         public static StringWriter Output;
 
-        /// <summary>既知の状態から起動する: 設定は既定値、エンジンは ON で初期化、出力は空</summary>
+        /// <summary>既知の状態から起動する: 設定は既定値 (保存先は空の一時フォルダー)、エンジンは ON で初期化、出力は空</summary>
         public static Platform Start(params string[] inputs)
         {
+            Application.PropertiesFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             var platform = new Platform();
             Platform.Output = Output = new StringWriter();
             platform.Start();

@@ -1,9 +1,11 @@
 // Xamarin.Forms の代役 (stand-in): 本物の Xamarin.Forms ではない。
 // ページ、モーダルのナビゲーション、Application、DependencyService、Device のうちアプリが使うものだけ。
-// 画面に出す仕事はプラットフォーム (ホスト) がする。
+// 画面に出す仕事はプラットフォーム (ホスト) がする。Application の Properties はファイルに保存して次の起動で読む。
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 
 namespace Xamarin.Forms
@@ -84,8 +86,32 @@ namespace Xamarin.Forms
 
         public Page MainPage { get; set; }
 
-        /// <summary>保存される設定値 (プラットフォームが保存と復元をする)</summary>
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
+        /// <summary>設定値を保存するフォルダー (プラットフォームの保存場所): ユーザーのローカルアプリケーションデータの fx995</summary>
+        public static string PropertiesFolder { get; set; } =
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "fx995");
+
+        IDictionary<string, object> _properties;
+
+        static string PropertiesFile
+        {
+            get { return Path.Combine(PropertiesFolder, "Properties.json"); }
+        }
+
+        /// <summary>保存される設定値: 初めて使うときにファイルから読む (アプリが入れるのは bool と int だけ)</summary>
+        public IDictionary<string, object> Properties
+        {
+            get
+            {
+                if (_properties == null)
+                {
+                    _properties = new Dictionary<string, object>();
+                    if (File.Exists(PropertiesFile))
+                        foreach (var p in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(PropertiesFile)))
+                            _properties[p.Key] = p.Value.ValueKind == JsonValueKind.Number ? (object)p.Value.GetInt32() : p.Value.GetBoolean();
+                }
+                return _properties;
+            }
+        }
 
         protected virtual void OnStart() { }
         protected virtual void OnSleep() { }
@@ -93,6 +119,14 @@ namespace Xamarin.Forms
 
         /// <summary>プラットフォームがアプリの開始を知らせる</summary>
         public void SendStart() { OnStart(); }
+
+        /// <summary>プラットフォームがアプリの休止を知らせる: OnSleep の後で設定値を保存する</summary>
+        public void SendSleep()
+        {
+            OnSleep();
+            Directory.CreateDirectory(PropertiesFolder);
+            File.WriteAllText(PropertiesFile, JsonSerializer.Serialize(Properties));
+        }
     }
 
     /// <summary>プラットフォームの実装をインターフェースで引く</summary>
