@@ -13,14 +13,15 @@ namespace Tests
         /// <summary>サービスの出力 (vibrate, sound, toast)</summary>
         public static StringWriter Output;
 
-        /// <summary>既知の状態から起動する: 設定は既定値 (保存先は空の一時フォルダー)、エンジンは ON で初期化、出力は空</summary>
+        /// <summary>既知の状態から起動する: 設定は既定値 (保存先は空の一時フォルダー、アプリを作る前に読む)、エンジンは ON で初期化、出力は空</summary>
         public static Platform Start(params string[] inputs)
         {
             Application.PropertiesFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            new Application();
+            SettingModel.Restore();
             var platform = new Platform();
             Platform.Output = Output = new StringWriter();
             platform.Start();
-            SettingModel.Restore();
             platform.Input("On");
             Output.GetStringBuilder().Clear();
             return Input(platform, inputs);
