@@ -52,6 +52,8 @@ namespace Tests
             Assert.Equal("53.13010235", Run(Num3, Rectanguler2Polar, Num4, Equal, X2Y));
             Assert.Equal("1", Run(Num2, Polar2Rectanguler, Num6, Num0, Equal));
             Assert.Equal("1.732050808", Run(Num2, Polar2Rectanguler, Num6, Num0, Equal, X2Y));
+            // y = 0 で x < 0 なら θ = 180
+            Assert.Equal("180", Run(Num1, SignChange, Rectanguler2Polar, Num0, Equal, X2Y));
         }
 
         [Fact]
@@ -135,6 +137,9 @@ namespace Tests
             Assert.Equal("1'30'0", Run(Num1, HourMinuteSecond, Num3, Num0, HourMinuteSecond, Sixty));
             Assert.Equal("1'30'0", Run(Num1, Period, Num5, Sixty));
             Assert.Equal("2.5", Run(Num1, HourMinuteSecond, Num3, Num0, HourMinuteSecond, Add, Num1, Equal));
+            // 60進同士の × ÷ は度の単位で計算する
+            Assert.Equal("2'0'0", Run(Num1, Sixty, Multiply, Num2, Sixty, Equal));
+            Assert.Equal("2'0'0", Run(Num2, Sixty, Divide, Num1, Sixty, Equal));
         }
 
         private static Keys[] Concat(Keys[] first, params Keys[] rest)

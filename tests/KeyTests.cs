@@ -44,6 +44,7 @@ namespace Tests
             Assert.Equal("120.", Start(Keys("Num5 Inverse MemoryRecall")).Lcd());
             Assert.Equal("20.", Start(Keys("Num5 Inverse KakkoOpen Num2 Equal")).Lcd());
             Assert.Equal("1.175201194", Start(Keys("Num1 Hyperbolic Sin")).Lcd());
+            Assert.Equal("-E10-", Start(Keys("Num9 Num0 SignChange Tan")).Lcd());
         }
 
         [Fact]
@@ -65,6 +66,9 @@ namespace Tests
             p = Start(Keys("Num2 Num0 Num0 Multiply Num1 Num5 Inverse Equal"));
             Assert.Equal("30.", p.Lcd());
             Assert.Equal("230.", Input(p, "Add").Lcd());
+            p = Start(Keys("Num5 Inverse Equal"));
+            Assert.Equal("5.", p.Lcd());
+            Assert.Equal("5.", Input(p, "Add").Lcd());
         }
 
         [Fact]
@@ -90,6 +94,8 @@ namespace Tests
             Assert.Equal("100.", p.Lcd());
             Assert.Equal("4.", Input(p, "Mode", "Num0").Lcd());
             Assert.Contains("DEG", p.Indicators());
+            // 16進は 8 桁 (±7fffffff) まで
+            Assert.Equal("-E10-", Start(Keys("Num3 Num0 Num0 Num0 Num0 Num0 Num0 Num0 Num0 Num0 Mode Num3")).Lcd());
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace Core.Converters
             var x2 = FuncUtil.Power2(rect.X);
             var y2 = FuncUtil.Power2(rect.Y);
             var r = FuncUtil.SquareRoot(x2.Add(y2));
-            var t1 = new DecimalValue(Angles.Degree) { Value = System.Math.Sign(rect.Y.Value) };
+            var t1 = new DecimalValue(Angles.Degree) { Value = rect.Y.Value < 0 ? -1 : 1 };
 
             // x = r cos(θ)
             // x / r = cos(θ)

@@ -35,12 +35,12 @@ namespace Core.Converters
         /// <summary>
         /// 16進数の最小値
         /// </summary>
-        const double HEX_MIN_LIMIT = -549755813887d;
+        const double HEX_MIN_LIMIT = -2147483647d;
 
         /// <summary>
         /// 16進数の最大値
         /// </summary>
-        const double HEX_MAX_LIMIT = 549755813887d;
+        const double HEX_MAX_LIMIT = 2147483647d;
 
         static readonly Lazy<HashSet<char>> OctNegativeDigitsSet = new Lazy<HashSet<char>>(() =>
         {

@@ -49,7 +49,7 @@ namespace Core.Funcs
         {
             bool Is90(double d)
             {
-                return Math.Abs(d / 90.0 % 2.0 - 1.0) < double.Epsilon;
+                return Math.Abs(Math.Abs(d) / 90.0 % 2.0 - 1.0) < double.Epsilon;
             }
 
             switch (val.Angle)

@@ -115,7 +115,7 @@ namespace Core.Numbers
             {
                 var second = ToSecond();
                 var valS = ToSecond(val);
-                return SecondToSixty(second * valS);
+                return SecondToSixty(second * valS / 3600);
             }
             else
             {
@@ -132,7 +132,7 @@ namespace Core.Numbers
             {
                 var second = ToSecond();
                 var valS = ToSecond(val);
-                return SecondToSixty(second / valS);
+                return SecondToSixty(second / valS * 3600);
             }
             else
             {

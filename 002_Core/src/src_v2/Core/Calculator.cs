@@ -487,7 +487,7 @@ namespace Core
         /// <param name="key"></param>
         private void OperationPercent(Keys key)
         {
-            var vo = L.Peek();
+            var vo = L.Count > 0 ? L.Peek() : new ValueOperation();
 
             var bsKey = key;
             if (key == Keys.Percent) bsKey = vo.Operation;
@@ -501,7 +501,7 @@ namespace Core
                 vo.Operation = Keys.None;
             }
 
-            if (key == Keys.Percent)
+            if (key == Keys.Percent && vo.Value != null)
             {
                 L.Push(vo);
             }
