@@ -325,7 +325,7 @@ namespace Core
                     {
                         IsConstantCalc = false;
                         L.Clear();
-                        return false; ;
+                        return false;
                     }
                 }
             }
@@ -952,8 +952,8 @@ namespace Core
 
             var rect = Converters.AngleConv.Polar2Rectangular(new Polar(r.Value, theta));
 
-            var xvo = new ValueOperation() { Value = rect.Y, Operation = Keys.None };
-            L.PushValue(xvo);
+            var yvo = new ValueOperation() { Value = rect.Y, Operation = Keys.None };
+            L.PushValue(yvo);
             X.SetValue(rect.X);
         }
 

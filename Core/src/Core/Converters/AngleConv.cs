@@ -53,16 +53,16 @@ namespace Core.Converters
             var x2 = FuncUtil.Power2(rect.X);
             var y2 = FuncUtil.Power2(rect.Y);
             var r = FuncUtil.SquareRoot(x2.Add(y2));
-            var t1 = new DecimalValue(Angles.Degree) { Value = rect.Y.Value < 0 ? -1 : 1 };
+            var sign = new DecimalValue(Angles.Degree) { Value = rect.Y.Value < 0 ? -1 : 1 };
 
             // x = r cos(θ)
             // x / r = cos(θ)
             // θ =acos(x/r)
-            var t3 = TrigonometricFunc.ACos(rect.X.Divide(r));
+            var acos = TrigonometricFunc.ACos(rect.X.Divide(r));
 
-            var t = t1.Multiply(t3);
+            var theta = sign.Multiply(acos);
 
-            return new Polar(r.Value, (DecimalValue)t);
+            return new Polar(r.Value, (DecimalValue)theta);
         }
 
         /// <summary>

@@ -262,7 +262,7 @@ namespace Core.Converters
             if (baseNumber == 16)
             {
                 length = 4;
-                len = 8;
+                len = SIGNIFICANT_FIGURES_HEX;
             }
 
             int totalLength = length * len;

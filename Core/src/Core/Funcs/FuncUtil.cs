@@ -124,7 +124,8 @@ namespace Core.Funcs
         }
 
         /// <summary>60進法変換</summary>
-        /// <param name="val"></param>        /// <returns></returns>
+        /// <param name="val"></param>
+        /// <returns></returns>
         public static IValue To60(IValue val)
         {
             var s = new SixtyValue(val.Angle)
@@ -180,10 +181,10 @@ namespace Core.Funcs
             if (vd is null) return val;
 
             var digit = CalcState.DisplayDigit - 1;
-            var str01 = vd.Value.ToString($"e{digit}", CultureInfo.InvariantCulture);
+            var text = vd.Value.ToString($"e{digit}", CultureInfo.InvariantCulture);
             return new DecimalValue()
             {
-                Value = double.Parse(str01, CultureInfo.InvariantCulture),
+                Value = double.Parse(text, CultureInfo.InvariantCulture),
             };
         }
 

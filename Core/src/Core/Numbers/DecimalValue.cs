@@ -229,14 +229,14 @@ namespace Core.Numbers
                 return splits[0];
 
             int left = splits[0].Length - (splits[0].Contains("-") ? 1 : 0);
-            int xx = splits[1].Length;
-            int right = splits[0].TrimStart('-') == "0" ? Regex.Replace(splits[1], @"^0*", "").Length : xx;
-            int diff = xx - right;
+            int fractionLength = splits[1].Length;
+            int right = splits[0].TrimStart('-') == "0" ? Regex.Replace(splits[1], @"^0*", "").Length : fractionLength;
+            int diff = fractionLength - right;
 
-            if (left + right <= 10)     // 10桁直下の場合
+            if (left + right <= CalcState.MaxDigit)     // 10桁直下の場合
                 return str;
 
-            int maxLen = 10 - left + diff;
+            int maxLen = CalcState.MaxDigit - left + diff;
 
             maxLen += (splits[0] == "0" ? 1 : 0);      // C#は最初の0がカウントに入る模様
 

@@ -21,7 +21,7 @@ namespace Core.Numbers
             get
             {
                 if (Denominator == 0) throw new LimitOverException();
-                return (IntValue + (double)Numerator / (double)Denominator) * (IsMinus ? -1 : 1);
+                return (IntValue + (double)Numerator / Denominator) * (IsMinus ? -1 : 1);
             }
         }
 
@@ -253,14 +253,14 @@ namespace Core.Numbers
             if (IsNotFraction(val, out var v))
                 return new DecimalValue { Value = Value }.Divide(val);
 
-            var i = new FractionValue(Angle)
+            var reciprocal = new FractionValue(Angle)
             {
                 Numerator = v.Denominator,
                 Denominator = v.Numerator,
                 IsMinus = v.IsMinus,
             };
 
-            return Multiply(i);
+            return Multiply(reciprocal);
         }
 
         public IValue XPowerY(IValue val)

@@ -156,12 +156,12 @@ namespace Core.Numbers
 
         public double ToSecond()
         {
-            var ToSecond = (Degree * 60 * 60) + (Minute * 60) + Second;
+            var seconds = (Degree * 60 * 60) + (Minute * 60) + Second;
             if (IsMinus)
             {
-                ToSecond = -ToSecond;
+                seconds = -seconds;
             }
-            return ToSecond;
+            return seconds;
         }
 
         private double ToSecond(IValue val)

@@ -19,8 +19,8 @@ namespace Core.Opes
         {
             var nF = FuncUtil.Factorial(n);
             var rF = FuncUtil.Factorial(r);
-            var nminusRF = FuncUtil.Factorial(n.Subtract(r)).Multiply(rF);
-            return nF.Divide(nminusRF);
+            var denominator = FuncUtil.Factorial(n.Subtract(r)).Multiply(rF);
+            return nF.Divide(denominator);
         }
 
         public static IValue XPowerY(IValue x, IValue y)

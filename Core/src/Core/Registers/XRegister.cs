@@ -407,7 +407,7 @@ namespace Core.Registers
             var totalLength = GetTotalLength();
 
             // 10桁入力済みならば、終了
-            if (totalLength >= 10 || (CalcState.BaseNumber == ModeBaseNumbers.Hexadecimal && totalLength >= 8))
+            if (totalLength >= CalcState.MaxDigit || (CalcState.BaseNumber == ModeBaseNumbers.Hexadecimal && totalLength >= CalcState.MaxDigitHex))
             {
                 return false;
             }
@@ -462,7 +462,7 @@ namespace Core.Registers
         {
             // 現在入力済みの桁数
             // 10桁入力済みならば、終了
-            if (GetTotalLength() >= 10)
+            if (GetTotalLength() >= CalcState.MaxDigit)
             {
                 return false;
             }
