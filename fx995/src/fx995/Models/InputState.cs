@@ -260,7 +260,7 @@ namespace fx995.Models
 
             // 直後の入力がkeyId 10より大きい場合、モード状態を解除する
 
-            if (InMode && ((uint)keyId > 10u))
+            if (InMode && keyId > Buttons.Period)
 
             {
 

@@ -18,11 +18,11 @@ namespace fx995.Models
 
         bool _isMode;
 
-        Core.Calculator _c;
+        Core.Calculator _calculator;
 
-        System.Lazy<OperationDictionary> _d;
+        System.Lazy<OperationDictionary> _operationDictionary;
 
-        InputState _st;
+        InputState _inputState;
 
         Core.Enums.Keys _prevKey;
 
@@ -42,7 +42,7 @@ namespace fx995.Models
 
             {
 
-                return _st.InInverse;
+                return _inputState.InInverse;
 
             }
 
@@ -58,7 +58,7 @@ namespace fx995.Models
 
             {
 
-                return _c.XRegisterDisplayValue;
+                return _calculator.XRegisterDisplayValue;
 
             }
 
@@ -66,7 +66,7 @@ namespace fx995.Models
 
 
 
-        public Calculator Calculator { get { return _c; } }
+        public Calculator Calculator { get { return _calculator; } }
 
 
 
@@ -78,7 +78,7 @@ namespace fx995.Models
 
             {
 
-                return _c.KRegisterCount;
+                return _calculator.KRegisterCount;
 
             }
 
@@ -158,13 +158,13 @@ namespace fx995.Models
 
         {
 
-            _c = new Calculator();
+            _calculator = new Calculator();
 
-            _st = new InputState();
+            _inputState = new InputState();
 
 
 
-            _d = new System.Lazy<OperationDictionary>(
+            _operationDictionary = new System.Lazy<OperationDictionary>(
 
                 () => new KeyModelGenerator().CreateOperationDictionary());
 
@@ -190,17 +190,17 @@ namespace fx995.Models
 
         {
 
-            if (_st.SetKey(keyId))
+            if (_inputState.SetKey(keyId))
 
             {
 
-                if (_st.LogicalKey != Core.Enums.Keys.None)
+                if (_inputState.LogicalKey != Core.Enums.Keys.None)
 
                 {
 
-                    _c.Input(_st.LogicalKey, _st.OptionKey);
+                    _calculator.Input(_inputState.LogicalKey, _inputState.OptionKey);
 
-                    return _st.LogicalKey;
+                    return _inputState.LogicalKey;
 
                 }
 
@@ -224,21 +224,21 @@ namespace fx995.Models
 
             var key = OperationDictionary.CreateKey2(keyId, CalcState.BaseNumber, IsInverse, _isMode,
 
-                _st.InHyperbolic, CalcState.IsSD, percentFixup);
+                _inputState.InHyperbolic, CalcState.IsSD, percentFixup);
 
 
 
             Core.Enums.Keys retKey;
 
-            if (this._d.Value.TryGetValue(key, out retKey))
+            if (this._operationDictionary.Value.TryGetValue(key, out retKey))
 
             {
 
                 _isMode = false;
 
-                _st.InInverse = false;
+                _inputState.InInverse = false;
 
-                _st.InHyperbolic = false;
+                _inputState.InHyperbolic = false;
 
             }
 
@@ -256,7 +256,7 @@ namespace fx995.Models
 
             {
 
-                _st.InInverse = !_st.InInverse;
+                _inputState.InInverse = !_inputState.InInverse;
 
                 _isMode = false;
 
@@ -272,9 +272,9 @@ namespace fx995.Models
 
                 _isMode = !_isMode;
 
-                _st.InInverse = false;
+                _inputState.InInverse = false;
 
-                _st.InHyperbolic = false;
+                _inputState.InHyperbolic = false;
 
                 return retKey;
 
@@ -286,7 +286,7 @@ namespace fx995.Models
 
             {
 
-                _st.InHyperbolic = !_st.InHyperbolic;
+                _inputState.InHyperbolic = !_inputState.InHyperbolic;
 
                 return retKey;
 
@@ -308,9 +308,9 @@ namespace fx995.Models
 
                 CalcState.BaseNumber == ModeBaseNumbers.Decimal &&
 
-                (!(_c.XRegisterDisplayValue is Core.Numbers.FractionValue)) &&
+                (!(_calculator.XRegisterDisplayValue is Core.Numbers.FractionValue)) &&
 
-                (!(_c.XRegisterDisplayValue is Core.Numbers.DecimalValue)) &&
+                (!(_calculator.XRegisterDisplayValue is Core.Numbers.DecimalValue)) &&
 
                 (!this._trueNumberKeys.Value.Contains(this._prevKey)))
 
@@ -322,9 +322,9 @@ namespace fx995.Models
 
 
 
-            _c.Input(retKey, Core.Enums.Keys.None);
+            _calculator.Input(retKey, Core.Enums.Keys.None);
 
-            _st.InInverse = false;
+            _inputState.InInverse = false;
 
             _isMode = false;
 

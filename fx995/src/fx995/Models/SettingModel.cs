@@ -37,10 +37,10 @@ namespace fx995.Models
 		{
 			if (Application.Current.Properties.ContainsKey(key))
 			{
-				var a = Application.Current.Properties[key];
-				if (a is bool)
+				var value = Application.Current.Properties[key];
+				if (value is bool)
 				{
-					return (bool)a;
+					return (bool)value;
 				}
 			}
 
@@ -51,10 +51,10 @@ namespace fx995.Models
 		{
 			if (Application.Current.Properties.ContainsKey(key))
 			{
-				var a = Application.Current.Properties[key];
-				if (a is int)
+				var value = Application.Current.Properties[key];
+				if (value is int)
 				{
-					return (int)a;
+					return (int)value;
 				}
 			}
 

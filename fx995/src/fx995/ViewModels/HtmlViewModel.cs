@@ -26,7 +26,7 @@ namespace fx995.ViewModels
             var stream = assembly.GetManifestResourceStream(GetFileName());
             using (var reader = new System.IO.StreamReader(stream))
             {
-                _source = (string)reader.ReadToEnd();
+                _source = reader.ReadToEnd();
             }
             stream.Dispose();
 
@@ -56,8 +56,7 @@ namespace fx995.ViewModels
             var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
             if (lang == "ja" || lang == "fr" || lang == "es" || lang == "pt")
                 cul = lang;
-            var resourceName = _filePath.Replace("<CUL>", cul);
-            return resourceName;
+            return _filePath.Replace("<CUL>", cul);
         }
     }
 }

@@ -56,10 +56,10 @@ namespace fx995.ViewModels
         }
         private void ShowMenu(object param)
         {
-            bool isMenuVisible;
-            if (bool.TryParse(param.ToString(), out isMenuVisible))
+            bool isToolbarVisible;
+            if (bool.TryParse(param.ToString(), out isToolbarVisible))
             {
-                IsToolbarVisible = isMenuVisible;
+                IsToolbarVisible = isToolbarVisible;
             }
             SetPopupMenuVisibility(false);
         }
@@ -311,7 +311,7 @@ namespace fx995.ViewModels
         private double _deviceWidth;
         public double DeviceWidth
         {
-            get { return _deviceWidth * 1; }
+            get { return _deviceWidth; }
             set
             {
                 if (Math.Abs(_deviceWidth - value) > double.Epsilon)
