@@ -17,7 +17,7 @@ namespace fx995.NControls
 
         public Digit()
         {
-            base.DrawingFunction = new Action<ICanvas, Rect>(DrawSelf);
+            DrawingFunction = DrawSelf;
 
             _ds = new DigitSwitch(true, true, true, true, true, false, true, true);
         }

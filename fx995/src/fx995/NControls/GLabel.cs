@@ -59,7 +59,6 @@ namespace fx995.NControls
 			var xva = GetVerticalTextAlignment ();
 
 			var ftas = GetStyle ();
-			GetFontAttribute ();
 
 			var color = GetColor ();
 

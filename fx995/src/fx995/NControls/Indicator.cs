@@ -36,8 +36,7 @@ namespace fx995.NControls
 		public Indicator()
 		{
 			SetupLabels();
-			View content = CreateGridView();
-			Content = content;
+			Content = CreateGridView();
 
 			SetBinding(IsInverseProperty, new Binding("IsInverse"));
 			SetBinding(HasMemoryProperty, new Binding("HasMemory"));
@@ -93,19 +92,19 @@ namespace fx995.NControls
 			grid.ColumnDefinitions.Add(new ColumnDefinition(){Width=new GridLength(2.2006, GridUnitType.Star)});
 			grid.ColumnDefinitions.Add(new ColumnDefinition(){Width=new GridLength(1.6926, GridUnitType.Star)});
 
-			int row = 0;
-			grid.Children.Add(_inv, row++, 0);
-			grid.Children.Add(_m, row++, 0);
-			grid.Children.Add(_k, row++, 0);
-			grid.Children.Add(_deg, row++, 0);
-			grid.Children.Add(_rad, row++, 0);
-			grid.Children.Add(_gra, row++, 0);
-			grid.Children.Add(_fix, row++, 0);
-			grid.Children.Add(_sci, row++, 0);
-			grid.Children.Add(_bin, row++, 0);
-			grid.Children.Add(_oct, row++, 0);
-			grid.Children.Add(_hex, row++, 0);
-			grid.Children.Add(_sd, row++, 0);
+			int column = 0;
+			grid.Children.Add(_inv, column++, 0);
+			grid.Children.Add(_m, column++, 0);
+			grid.Children.Add(_k, column++, 0);
+			grid.Children.Add(_deg, column++, 0);
+			grid.Children.Add(_rad, column++, 0);
+			grid.Children.Add(_gra, column++, 0);
+			grid.Children.Add(_fix, column++, 0);
+			grid.Children.Add(_sci, column++, 0);
+			grid.Children.Add(_bin, column++, 0);
+			grid.Children.Add(_oct, column++, 0);
+			grid.Children.Add(_hex, column++, 0);
+			grid.Children.Add(_sd, column++, 0);
 
 			return grid;
 		}

@@ -109,7 +109,7 @@ namespace fx995.NControls
             }
         }
 
-        public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(IValue), typeof(LCD), DecimalValue.DefaultValue, BindingMode.OneWay, null, HandleTextPropertyChanged, null, null, null);
+        public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(IValue), typeof(LCD), DecimalValue.DefaultValue, BindingMode.OneWay, null, HandleTextPropertyChanged);
 
         /// <summary>
         /// 表示するテキストを取得または設定する

@@ -276,10 +276,10 @@ namespace fx995.NControls
 
 		private void Clear ()
 		{
-			var zero = " ".PadLeft (_segs.Length);
-  			SetMantissa (zero);
-			var er = " ".PadLeft (_exps.Length);
-			SetExponent (er);
+			var mantissa = " ".PadLeft (_segs.Length);
+  			SetMantissa (mantissa);
+			var exponent = " ".PadLeft (_exps.Length);
+			SetExponent (exponent);
 			
 			_segs [0].SetText (new DigitData ('0' , true));
 		}

@@ -65,7 +65,6 @@ namespace fx995.NControls.Functions
 			var gridLine = new GridLength(1, GridUnitType.Absolute);
 			var gridHeight = new GridLength(BodyHeight, GridUnitType.Absolute);
 
-			var gridLine_ = new GridLength(1, GridUnitType.Absolute);
 			var gridWidth = new GridLength(BodyWidth, GridUnitType.Absolute);
 
 			grid.RowDefinitions.Add (new RowDefinition { Height = gridLine});
@@ -76,19 +75,19 @@ namespace fx995.NControls.Functions
 			grid.RowDefinitions.Add (new RowDefinition { Height = gridHeight});
 			grid.RowDefinitions.Add (new RowDefinition { Height = gridLine});
 
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridWidth});
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridWidth});
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridWidth});
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridWidth});
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridWidth});
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridWidth});
-			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine_ });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = gridLine });
 
 			grid.BackgroundColor = AbstractButtonBase.XCOL_FRAME;
 

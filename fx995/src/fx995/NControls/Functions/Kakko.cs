@@ -54,16 +54,16 @@ namespace fx995.NControls.Functions
             Rect optRect = new Rect(0, AbstractFunctionBase.OPT_HEIGHT, outerWidth, 2.61);
             list.Add(CreateFrame(optRect, COL_BASE_BACK));
            
-            var ranseform = Transform.AspectFillRect(new Rect(0, 0, outerWidth, AbstractFunctionBase.BUTTON_HEIGHT), rect);
+            var transform = Transform.AspectFillRect(new Rect(0, 0, outerWidth, AbstractFunctionBase.BUTTON_HEIGHT), rect);
 
             foreach (var item in list)
             {
-                item.TransformGeometry(ranseform).Draw(canvas);
+                item.TransformGeometry(transform).Draw(canvas);
             }
 
             {
                 Size offset = new Size(0, AbstractFunctionBase.OPT_HEIGHT);
-                DrawMain(canvas, optRect, ranseform, offset);
+                DrawMain(canvas, optRect, transform, offset);
 
 
                 double upHeight = (rect.Height * AbstractFunctionBase.OPT_HEIGHT) / AbstractFunctionBase.BUTTON_HEIGHT;
@@ -78,8 +78,8 @@ namespace fx995.NControls.Functions
 
             var brush = new SolidBrush(COL_TEXT);
             var path = new Path(kakko, null, brush);
-            var ranseform = Transform.AspectFillRect(new Rect(0, 0, kakkoWidth, kakkoHeight), rect);
-            path.TransformGeometry(ranseform).Draw(canvas);
+            var transform = Transform.AspectFillRect(new Rect(0, 0, kakkoWidth, kakkoHeight), rect);
+            path.TransformGeometry(transform).Draw(canvas);
 
             var c = new Rectangle[]
               {
@@ -94,7 +94,7 @@ namespace fx995.NControls.Functions
 
             foreach (var item in c)
             {
-                item.TransformGeometry(ranseform).Draw(canvas);
+                item.TransformGeometry(transform).Draw(canvas);
             }
             
         }

@@ -44,7 +44,7 @@ namespace fx995.NControls.Functions
                 {
                     SpecifiedTypeface = GetTypefaceItalic()
                 }
-            }); ;
+            });
 
             DrawText(canvas, rect, transform, offset, text, COL_FUNC_TEXT);
         }

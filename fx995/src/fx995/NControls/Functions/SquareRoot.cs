@@ -25,14 +25,14 @@ namespace fx995.NControls.Functions
             double width = 163.2756;
             double height = 73.98419;
 
-            var ranseform = Transform.AspectFillRect(new Rect(0, 0, width, height), rect);
+            var transform = Transform.AspectFillRect(new Rect(0, 0, width, height), rect);
 
-            double lineWidth = 7.37 * ranseform.A;
+            double lineWidth = 7.37 * transform.A;
             var pen = new Pen(COL_TEXT, lineWidth);
 
             var path = new Path(squareroot, pen);
 
-            path.TransformGeometry(ranseform).Draw(canvas);
+            path.TransformGeometry(transform).Draw(canvas);
         }
 
         protected override void DrawInverseContent(ICanvas canvas, Rect rect, Transform transform, Size offset, double fontSize)

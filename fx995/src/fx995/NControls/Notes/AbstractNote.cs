@@ -54,13 +54,13 @@ namespace fx995.NControls.Notes
 
 			// Get the width of the complete text
 			double width = 0, height = 0;
-			double maxAfter = 0, maxDecent = 0;
+			double maxAscent = 0, maxDecent = 0;
 			foreach (var span in text.Spans) {
 				var metric = canvas.MeasureText (span.Text, span.Font);
 				width += metric.Width;
 
 				height = Math.Max (height, metric.Size.Height);
-				maxAfter = Math.Max (maxAfter, metric.Ascent);
+				maxAscent = Math.Max (maxAscent, metric.Ascent);
 				maxDecent = Math.Max (maxDecent, metric.Descent);
 
 				list.Add (new TextSpanSize {
@@ -97,7 +97,7 @@ namespace fx995.NControls.Notes
 					dy_ = dy - ts.TextMetrics.Descent;
 					break;
 				case FontAttribute.Super:
-					dy_ = (dy - ts.TextMetrics.Descent) - (maxAfter - ts.TextMetrics.Ascent);
+					dy_ = (dy - ts.TextMetrics.Descent) - (maxAscent - ts.TextMetrics.Ascent);
 					break;
 				case FontAttribute.Sub:
 					dy_ = dy - ts.TextMetrics.Descent;
@@ -105,7 +105,7 @@ namespace fx995.NControls.Notes
 				}
 
 				var _rect = new Rect (dx, dy_, size.Width, size.Height);
-				dx += canvas.DrawTextEx (ts.TextSpan.Text, _rect, ts.TextSpan.Font, TextAlignment.Start, text.VerticalAlignment, (Pen)null, brush);
+				dx += canvas.DrawTextEx (ts.TextSpan.Text, _rect, ts.TextSpan.Font, TextAlignment.Start, text.VerticalAlignment, null, brush);
 			}
 
 		}

@@ -20,7 +20,6 @@ namespace fx995.NControls.Notes
 		protected override Text GetUnit (Rect rect)
 		{
 			var size = GetFontSizeNormal (rect);
-			var size2 = GetFontSizeSuper(rect);
 
 			var unit = new Text (rect, TextAlignment.Center, TextVerticalAlignment.Top);
 			unit.Spans.Add(new TextSpan("C") {

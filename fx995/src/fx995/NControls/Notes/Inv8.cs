@@ -8,7 +8,6 @@ namespace fx995.NControls.Notes
 		protected override Text GetName (Rect rect)
 		{
 			var size = GetFontSizeNormal (rect);
-			var size2 = GetFontSizeSuper (rect);
 
 			var name = new Text(rect, TextAlignment.Center, TextVerticalAlignment.Top);
 			name.Spans.Add(new TextSpan("k") {

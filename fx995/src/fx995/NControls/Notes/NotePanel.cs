@@ -102,9 +102,9 @@ namespace fx995.NControls.Notes
 				Spacing = 0,
 			};
 
-			var ll = new BoxView { HeightRequest = 1, Color = AbstractButtonBase.XCOL_TEXT };
+			var topLine = new BoxView { HeightRequest = 1, Color = AbstractButtonBase.XCOL_TEXT };
 
-			var pp = new BoxView { HeightRequest = 1, Color = AbstractButtonBase.XCOL_TEXT };
+			var bottomLine = new BoxView { HeightRequest = 1, Color = AbstractButtonBase.XCOL_TEXT };
 
 			bool isfirst = SettingModel.IsFirstLaunch;
 			_note = CreateGrid ();
@@ -136,9 +136,9 @@ namespace fx995.NControls.Notes
 				}
 			};
 
-			root.Children.Add (ll);
+			root.Children.Add (topLine);
 			root.Children.Add (pwrapper);
-			root.Children.Add (pp);
+			root.Children.Add (bottomLine);
 
 
 			this.Content = root;

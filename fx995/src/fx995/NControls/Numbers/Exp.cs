@@ -19,7 +19,7 @@ namespace fx995.NControls.Numbers
 
         protected override void DrawInverseContent(ICanvas canvas, NGraphics.Rect rect, Transform transform, Size offset, double fontSize)
         {
-            double small = fontSize * 1.2;
+            double large = fontSize * 1.2;
 
             string pi = UnicodeToString("3c0");
 
@@ -27,7 +27,7 @@ namespace fx995.NControls.Numbers
 
             text.Spans.Add(new TextSpan(pi)
             {
-                Font = new Font("sans-serif", small)
+                Font = new Font("sans-serif", large)
                 {
                     SpecifiedTypeface = GetTypefaceItalic()
                 }

@@ -19,12 +19,12 @@ namespace fx995.NControls.Numbers
 
         protected override void DrawInverseContent(ICanvas canvas, NGraphics.Rect rect, Transform transform, Size offset, double fontSize)
         {
-            double small = fontSize * 1.2;
+            double large = fontSize * 1.2;
 
             Text text = new Text(rect, TextAlignment.Center, TextVerticalAlignment.Top);
             text.Spans.Add(new TextSpan("n")
             {
-                Font = new Font("sans-serif", small)
+                Font = new Font("sans-serif", large)
                 {
                     SpecifiedTypeface = GetTypefaceItalic()
                 }

@@ -32,7 +32,7 @@ namespace fx995.NControls.Numbers
         protected override void DrawInverseContent( ICanvas canvas, Rect rect, Transform transform, Size offset, double fontSize )
         {
             var fsn = fontSize * 1.2;
-            var deg = UnicodeToString("305");
+            var overline = UnicodeToString("305");
             var text = new Text(rect, TextAlignment.Center, TextVerticalAlignment.Middle, null, null);
             text.Spans.Add(new TextSpan("x")
             {
@@ -46,7 +46,7 @@ namespace fx995.NControls.Numbers
                 }
             });
 
-            text.Spans.Add(new TextSpan(deg)
+            text.Spans.Add(new TextSpan(overline)
             {
                 Font = new Font(
                     family: "sans-serif",

@@ -68,9 +68,9 @@ namespace fx995.NControls.Numbers
         protected override void DrawInverseContent( ICanvas canvas, Rect rect, Transform transform, Size offset, double fontSize )
         {
             var fsn = fontSize * 1.2;
-            var ang = UnicodeToString("3c3");
+            var sigma = UnicodeToString("3c3");
             var text = new Text(rect, TextAlignment.Center, TextVerticalAlignment.Middle, null, null);
-            text.Spans.Add(new TextSpan(ang)
+            text.Spans.Add(new TextSpan(sigma)
             {
                 Font = new Font(
                     family: "sans-serif",

@@ -19,20 +19,20 @@ namespace fx995.NControls.Numbers
 
 		protected override void DrawInverseContent (ICanvas canvas, Rect rect, Transform transform, Size offset, double fontSize)
 		{
-			var fontSize3 = fontSize * 1.2;
-			var fontSize4 = fontSize * 0.8;
+			var sigmaFontSize = fontSize * 1.2;
+			var fontSizeSmaller = fontSize * 0.8;
 
-			var c = UnicodeToString("3c3");
+			var sigma = UnicodeToString("3c3");
 
 			var super = new Text(rect, TextAlignment.Center, TextVerticalAlignment.Top);
-			super.Spans.Add(new TextSpan(c) {
-				Font = new Font("sans-serif", fontSize3) { SpecifiedTypeface = GetTypefaceRegular() }
+			super.Spans.Add(new TextSpan(sigma) {
+				Font = new Font("sans-serif", sigmaFontSize) { SpecifiedTypeface = GetTypefaceRegular() }
 			});
 			super.Spans.Add(new TextSpan(" n") {
 				Font = new Font("sans-serif", fontSize) { SpecifiedTypeface = GetTypefaceItalic() }
 			});
 			super.Spans.Add(new TextSpan(" -1") {
-				Font = new Font("sans-serif", fontSize4),
+				Font = new Font("sans-serif", fontSizeSmaller),
 
 			});
 

@@ -144,8 +144,8 @@ namespace fx995.NControls.Numbers
         Grid CreateXDelInnerGrid()
         {
             var w10 = new GridLength(10, GridUnitType.Star);
-            var w26 = new GridLength(23, GridUnitType.Star);
-            var w52 = new GridLength(47, GridUnitType.Star);
+            var w23 = new GridLength(23, GridUnitType.Star);
+            var w47 = new GridLength(47, GridUnitType.Star);
 
             return new Grid
             {
@@ -162,9 +162,9 @@ namespace fx995.NControls.Numbers
                 ColumnDefinitions =
                 {
                     new ColumnDefinition { Width = w10 },
-                    new ColumnDefinition { Width = w26 },
+                    new ColumnDefinition { Width = w23 },
                     new ColumnDefinition { Width = w10 },
-                    new ColumnDefinition { Width = w52 },
+                    new ColumnDefinition { Width = w47 },
                     new ColumnDefinition { Width = w10 },
                 },
                 Children = {
