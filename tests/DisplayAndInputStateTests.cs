@@ -37,6 +37,9 @@ namespace Tests
             Assert.Equal("-1.5", dec.Mantissa);
             Assert.Equal("-03", dec.Exponent);
             Assert.Equal("0.", Entry().Mantissa);
+            var entry = new KeyValue();
+            entry.AddKeys(new[] { Keys.Num1, Keys.Exp, Keys.Num3, Keys.SignChange });
+            Assert.True(((KeyValue)entry.Clone()).IsExponentMinus);
 
             Assert.Equal("+1/2/", Entry(Keys.Num1, Keys.Fraction, Keys.Num2, Keys.Fraction).Mantissa);
             Assert.Equal("+1/2.", Entry(Keys.Num1, Keys.Fraction, Keys.Num2).Mantissa);
@@ -53,6 +56,7 @@ namespace Tests
             Assert.Equal("+1.23456789", Shown(12345678900).Mantissa);
             Assert.Equal("+10", Shown(12345678900).Exponent);
             Assert.Equal("-03", Shown(-0.0015).Exponent);
+            Assert.Equal("-0.1428571429", Shown(-1 / 7.0).Mantissa);
 
             CalcState.Digit = ModeDigits.Fix;
             CalcState.DisplayDigit = 2;

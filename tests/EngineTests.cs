@@ -43,6 +43,10 @@ namespace Tests
             Assert.Equal("10", Run(Num5, Combination, Num2, Equal));
             // x^y は × より先に計算する
             Assert.Equal("24", Run(Num3, Multiply, Num2, XPowerY, Num3, Equal));
+            // int の範囲を超える n! も止まる (途中で ∞ になる)
+            var factorial = System.Threading.Tasks.Task.Run(() => Run(Num1, Exp, Num1, Num0, Factorial));
+            Assert.True(factorial.Wait(10000));
+            Assert.Equal(double.PositiveInfinity.ToString(CalcState.DefaultCulture), factorial.Result);
         }
 
         [Fact]
@@ -128,6 +132,8 @@ namespace Tests
             Assert.Equal("0.8333333333", Run(Num1, Fraction, Num2, Add, Num1, Fraction, Num3, Equal, Fraction));
             Assert.Equal("+5/6.", Run(Num1, Fraction, Num2, Add, Num1, Fraction, Num3, Equal, Fraction, Fraction));
             Assert.Equal("11", Run(Num5, Fraction, Num1, Fraction, Num2, Multiply, Num2, Equal));
+            // 分母が4桁になっても約分すれば分数で表示できる
+            Assert.Equal("+1/25.", Run(Num1, Fraction, Num5, Num0, Add, Num1, Fraction, Num5, Num0, Equal));
         }
 
         [Fact]
@@ -136,6 +142,8 @@ namespace Tests
             Assert.Equal("1.5", Run(Num1, HourMinuteSecond, Num3, Num0, HourMinuteSecond));
             Assert.Equal("1'30'0", Run(Num1, HourMinuteSecond, Num3, Num0, HourMinuteSecond, Sixty));
             Assert.Equal("1'30'0", Run(Num1, Period, Num5, Sixty));
+            // 秒の繰り上がりで 60 分になれば度へ繰り上がる
+            Assert.Equal("1'0'0", Run(Num1, Subtract, Num1, Exp, Num1, Num4, SignChange, Equal, Sixty));
             Assert.Equal("2.5", Run(Num1, HourMinuteSecond, Num3, Num0, HourMinuteSecond, Add, Num1, Equal));
             // 60進同士の × ÷ は度の単位で計算する
             Assert.Equal("2'0'0", Run(Num1, Sixty, Multiply, Num2, Sixty, Equal));

@@ -103,7 +103,7 @@ namespace Core.Funcs
         public static IValue Factorial(IValue val)
         {
             var result = 1.0;
-            for (int i = 2; i <= val.Value; i++)
+            for (int i = 2; i <= val.Value && !double.IsInfinity(result); i++)
             {
                 result *= i;
             }

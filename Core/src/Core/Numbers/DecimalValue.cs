@@ -238,7 +238,7 @@ namespace Core.Numbers
 
             int maxLen = CalcState.MaxDigit - left + diff;
 
-            maxLen += (splits[0] == "0" ? 1 : 0);      // C#は最初の0がカウントに入る模様
+            maxLen += (splits[0].TrimStart('-') == "0" ? 1 : 0);      // C#は最初の0がカウントに入る模様
 
             if (maxLen < 0)
                 maxLen = 0;

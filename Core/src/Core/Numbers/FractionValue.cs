@@ -190,7 +190,7 @@ namespace Core.Numbers
         /// <returns></returns>
         public IValue Normalize(FractionValue val)
         {
-            if (val.IsFraction())
+            if (val.Yakubun().IsFraction())
                 return val.Yakubun().ToTaibunsu();
             else
                 return val.ToDecimalValue();

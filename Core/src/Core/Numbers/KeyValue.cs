@@ -110,6 +110,7 @@ namespace Core.Numbers
             var val = new KeyValue();
             val._keyBuffer.AddRange(_keyBuffer);
             val._isMinus = _isMinus;
+            val.IsExponentMinus = IsExponentMinus;
             return val;
         }
 

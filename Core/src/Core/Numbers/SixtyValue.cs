@@ -192,6 +192,12 @@ namespace Core.Numbers
                 s = 0;
             }
 
+            if (minute == 60)
+            {
+                degree++;
+                minute = 0;
+            }
+
             return new SixtyValue(Angle)
             {
                 Degree = degree,
