@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Core.Enums;
 using Core.Numbers;
@@ -11,6 +12,7 @@ using fx995.NControls.Notes;
 using fx995.NControls.Numbers;
 using fx995.ViewModels;
 using fx995.Views;
+using NGraphics;
 using Xamarin.Forms;
 using Xunit;
 
@@ -82,6 +84,77 @@ namespace Tests
             Assert.Contains("INV", platform.Indicators());
             platform.Input("Num1");
             Assert.DoesNotContain("INV", platform.Indicators());
+        }
+
+        [Fact]
+        public void LcdShowsTheLastOfValuesBoundInQuickSuccession()
+        {
+            TestApp.Start();
+            var seven = new DecimalValue { Value = 7 };
+            var one = new KeyValue();
+            one.AddKey(Keys.Num1);
+            var twelve = new KeyValue();
+            twelve.AddKeys(new[] { Keys.Num1, Keys.Num2 });
+
+            // 計算結果の直後に数字を打つと、結果の遅れた表示が打った数字を上書きしない
+            Assert.Equal(Shown(new LCD(), LCD.TextProperty, twelve), Shown(new LCD(), LCD.TextProperty, seven, twelve));
+            Assert.Equal(Shown(new LcdPanel(), LcdPanel.TextProperty, twelve), Shown(new LcdPanel(), LcdPanel.TextProperty, seven, one, twelve));
+        }
+
+        /// <summary>値を UI スレッドで続けて設定し、遅れた処理が終わってから桁が描くものを返す</summary>
+        static string Shown(View lcd, BindableProperty text, params IValue[] values)
+        {
+            new UiThread().Run(() =>
+            {
+                foreach (var value in values)
+                    lcd.SetValue(text, value);
+            });
+            var canvas = new RecordingCanvas();
+            foreach (var digit in Platform.Descendants(lcd).OfType<Digit>())
+                digit.Draw(canvas, new Rect(0, 0, 29, 46));
+            return string.Join(" ", canvas.Calls);
+        }
+
+        [Fact]
+        public void CenteredKeyLabelWiderThanItsKeySpillsToBothSides()
+        {
+            TestApp.Start();
+            var canvas = new RecordingCanvas { TextWidth = 1000 };
+            new Sin().Draw(canvas, new Rect(0, 0, 60, 50));
+            Assert.Contains(canvas.Texts, t => t.Text == "sin" && t.Left < -400);
+        }
+
+        /// <summary>描かれたものを記録するだけのキャンバス (描画はプラットフォームの仕事)</summary>
+        class RecordingCanvas : ICanvas
+        {
+            public readonly List<string> Calls = new List<string>();
+            public readonly List<(string Text, double Left)> Texts = new List<(string Text, double Left)>();
+            public double TextWidth = 10;
+
+            public TextMetrics MeasureText(string text, Font font)
+            {
+                return new TextMetrics { Width = TextWidth, Ascent = 8, Descent = 2 };
+            }
+
+            public double DrawTextEx(string text, Rect frame, Font font, NGraphics.TextAlignment alignment, TextVerticalAlignment verticalAlignment, Pen pen, Brush brush)
+            {
+                Texts.Add((text, frame.X));
+                return TextWidth;
+            }
+
+            public void DrawPath(IEnumerable<PathOp> ops, Pen pen, Brush brush)
+            {
+                Calls.Add("path " + ops.Count());
+            }
+
+            public void DrawRectangle(Rect frame, Pen pen, Brush brush)
+            {
+            }
+
+            public void DrawEllipse(Rect frame, Pen pen, Brush brush)
+            {
+                Calls.Add("period");
+            }
         }
 
         [Fact]

@@ -145,7 +145,7 @@ namespace fx995.NControls
 				rx += left;
 				break;
 			case TextAlignment.Center :
-				rx = ra.X + (Math.Abs(ra.Width - size.Width) / 2.0);
+				rx = ra.X + ((ra.Width - size.Width) / 2.0);
 				rx += offsetX;
 				break;
 			case TextAlignment.Right :

@@ -50,6 +50,7 @@ namespace fx995.NControls
             {
                 lcd.Body.IsVisible = false;
                 await Task.Delay(100);
+                if (lcd.Text != value) return;
             }
             lcd.Clear();
 

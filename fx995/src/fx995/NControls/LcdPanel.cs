@@ -263,6 +263,7 @@ namespace fx995.NControls
 			    (oldValue.GetType () != newValue.GetType ())) {
 				lcd.Body.IsVisible = false;
 				await Task.Delay (100);
+				if (lcd.Text != value) return;
 			}
 
 			lcd.Clear ();

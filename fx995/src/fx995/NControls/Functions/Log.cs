@@ -27,7 +27,7 @@ namespace fx995.NControls.Functions
                 Font = new Font ("sans-serif", fontSize)
             });
             logText.Spans.Add (new TextSpan (" x") {
-				Font = new Font ("serif", xFontSize, Typefaces.Italic, FontAttribute.Subscript) {
+				Font = new Font ("serif", xFontSize, Typefaces.Italic, FontAttribute.Superscript) {
 					SpecifiedTypeface = GetTypefaceItalic ()
 				}
             });
