@@ -1,5 +1,6 @@
 using Core;
 using Core.Enums;
+using System.Threading.Tasks;
 using Xunit;
 using static Core.Enums.Keys;
 
@@ -35,7 +36,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PowerRootPermutationCombination()
+        public async Task PowerRootPermutationCombination()
         {
             Assert.Equal("1024", Run(Num2, XPowerY, Num1, Num0, Equal));
             Assert.Equal("2", Run(Num8, XPowerReciprocalY, Num3, Equal));
@@ -44,9 +45,9 @@ namespace Tests
             // x^y は × より先に計算する
             Assert.Equal("24", Run(Num3, Multiply, Num2, XPowerY, Num3, Equal));
             // int の範囲を超える n! も止まる (途中で ∞ になる)
-            var factorial = System.Threading.Tasks.Task.Run(() => Run(Num1, Exp, Num1, Num0, Factorial));
-            Assert.True(factorial.Wait(10000));
-            Assert.Equal(double.PositiveInfinity.ToString(CalcState.DefaultCulture), factorial.Result);
+            var factorial = Task.Run(() => Run(Num1, Exp, Num1, Num0, Factorial));
+            Assert.Same(factorial, await Task.WhenAny(factorial, Task.Delay(10000)));
+            Assert.Equal(double.PositiveInfinity.ToString(CalcState.DefaultCulture), await factorial);
         }
 
         [Fact]
